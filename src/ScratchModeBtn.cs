@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Same one-second hover trigger as Scene_Load, but loads 2DModeScene and leaves the mode
+/// untouched.
+/// </summary>
+public class ScratchModeBtn : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
+{
+    bool on_point_enter=false;
+    float time = 0f;
+    public Slider slider;
+    public AudioClip Select_Se;
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        slider.value = time;
+        if(on_point_enter){ time += Time.deltaTime; }
+        else if(on_point_enter == false){ time = 0f; }
+        // Keeps firing each frame while hovered past one second, until the scene unloads.
+        if(time >= 1){ GetComponent<Button>().onClick.Invoke(); }
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        on_point_enter = true;
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        on_point_enter = false;
+    }
+
+    public void Load_Scene()
+    {
+        GetComponent<AudioSource>().PlayOneShot(Select_Se);
+        SceneManager.LoadScene("2DModeScene");
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class ShortcutCanvasManager : MonoBehaviour
+{
+    Canvas this_Canvas;
+    // Start is called before the first frame update
+    void Start()
+    {
+        this_Canvas = GetComponent<Canvas>();
+    }
+
+   /// <summary>
+   /// The Canvas component is switched on and off, not the GameObject, so this object's scripts
+   /// keep running.
+   /// </summary>
+   public void SetCanvasActive(bool is_canvasiopen)
+    {
+        this_Canvas.enabled = is_canvasiopen;
+    }
+
+    public bool IsCanvasActive
+    {
+        get
+        {
+            return this_Canvas.enabled;
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Keeps one stage's slider in step with the shared Stage_1_Time and snaps any drag to a multiple
+/// of ten.
+/// </summary>
+public class Time_Slider : MonoBehaviour
+{
+    Slider slider;
+    bool up_scale;
+    bool down_scale;
+
+    public GameObject Up_Btn;
+    public GameObject Down_Btn;
+   
+    void Start()
+    {
+        up_scale = false;
+        down_scale = false;
+
+        slider = GetComponent<Slider>();
+        
+    }
+
+    
+    /// <summary>
+    /// Runs every frame, so the slider always mirrors Stage_1_Time, whichever script changed it.
+    /// </summary>
+    void Update()
+    {
+        if (slider.value != DontDestroyObject.Stage_1_Time)
+        {
+            slider.value = DontDestroyObject.Stage_1_Time;
+        }
+    }
+    public void Slider_Value_Change()
+    {
+        // _num is the tens count and _num2 the ones digit. For example, 347 gives 34 and 7, which
+        // rounds up to 350, while 343 rounds down to 340.
+        int _num = (int)slider.value / 10;
+        int _num2 = (int)slider.value - _num * 10;
+
+
+        if (Down_Btn.GetComponent<Image>().color == new Color(1, 1, 1, 0))
+        {
+            Down_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        }
+
+        else if (Up_Btn.GetComponent<Image>().color == new Color(1, 1, 1, 0))
+        {
+            Up_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        }
+
+
+        // Setting slider.value inside its own change handler calls this method again. The flags
+        // alternate so the same branch does not repeat back to back.
+        if (_num2 / 5 == 1 && !up_scale)
+        {            
+            slider.value = _num * 10 + 10;
+            DontDestroyObject.Stage_1_Time = slider.value;
+
+            if (slider.value == 20)
+            {
+                Down_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                Time_Change_Btn.stage_1_color_down = false;
+            }
+
+            up_scale = true;
+            down_scale = false;
+        }
+
+        else if (_num2 / 5 == 0 && !down_scale)
+        {            
+            slider.value = _num * 10;
+            DontDestroyObject.Stage_1_Time = slider.value;
+
+            if (slider.value == 590)
+            {
+                Up_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                Time_Change_Btn.stage_1_color_up = false;
+            }
+
+            up_scale = false;
+            down_scale = true;
+        }
+    }
+
+}

@@ -1,0 +1,86 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Same snapping as the other sliders, but it reads and writes Stage_4_Time.
+/// </summary>
+public class Time_Slider_4 : MonoBehaviour
+{
+    Slider slider;
+    bool up_scale;
+    bool down_scale;
+
+
+    public GameObject Up_Btn;
+    public GameObject Down_Btn;
+   
+    void Start()
+    {
+        up_scale = false;
+        down_scale = false;
+
+        slider = GetComponent<Slider>();
+    }
+
+    
+    void Update()
+    {
+        // Runs every frame, so the slider always mirrors Stage_4_Time.
+        if (slider.value != DontDestroyObject.Stage_4_Time)
+        {
+            slider.value = DontDestroyObject.Stage_4_Time;
+        }
+    }
+
+    public void Slider_Value_Change()
+    {
+        // _num is the tens count and _num2 the ones digit. For example, 15 gives 1 and 5, which
+        // rounds up to 20, while 14 rounds down to 10.
+        int _num = (int)slider.value / 10;
+        int _num2 = (int)slider.value - _num * 10;
+
+
+        if (Down_Btn.GetComponent<Image>().color == new Color(1, 1, 1, 0))
+        {
+            Down_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        }
+
+        else if (Up_Btn.GetComponent<Image>().color == new Color(1, 1, 1, 0))
+        {
+            Up_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        }
+
+
+        // Writing slider.value here triggers this handler again. The flags alternate so the same
+        // branch does not repeat back to back.
+        if (_num2 / 5 == 1 && !up_scale)
+        {
+            slider.value = _num * 10 + 10;
+            DontDestroyObject.Stage_4_Time = slider.value;
+
+            if (slider.value == 20 || slider.value == 590)
+            {
+                Down_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                Time_Change_Btn.stage_2_color_down = false;
+            }
+
+            up_scale = true;
+            down_scale = false;
+        }
+
+        else if (_num2 / 5 == 0 && !down_scale)
+        {            
+            slider.value = _num * 10;
+            DontDestroyObject.Stage_4_Time = slider.value;
+
+            if (slider.value == 20 || slider.value == 590)
+            {
+                Up_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                Time_Change_Btn.stage_2_color_up = false;
+            }
+
+            up_scale = false;
+            down_scale = true;
+        }
+    }
+}
