@@ -19,6 +19,9 @@ public class DontDestroy_Checker : MonoBehaviour {
         if (GameObject.Find("Gazemouse_Controller(Clone)") == null) {
             Instantiate (Gazemouse_Controller, new Vector3 (0, 0, 0), new Quaternion (0, 0, 0, 0));
         }
+        if (GameObject.Find("Exe_Awaker(Clone)") == null) {
+            Instantiate (Exe_Awaker, new Vector3 (0, 0, 0), new Quaternion (0, 0, 0, 0));
+        }
     }
     void Start () {
     }

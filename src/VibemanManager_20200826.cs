@@ -7,7 +7,6 @@ using TMPro;
 using System.IO.Ports;
 using System;
 using UnityEngine.Networking;
-using SFB;
 
 /// <summary>
 /// Finds the vibration device on a serial port, tells β1 from β2, and drives the version picture,

@@ -13,7 +13,7 @@ using HeatMap_Calc;
 /// This records the pointer every fixed step. When HeatMap_Enabled is set, it writes a CSV log,
 /// builds heatmap images on a worker thread and then shows them.
 /// </summary>
-public class Old_GazeView : MonoBehaviour
+public class GazeView : MonoBehaviour
 {
     //視線座標のリスト
     public static List<float> Eyepos_x = null;
@@ -264,10 +264,34 @@ public class Old_GazeView : MonoBehaviour
     {
         Eyepos_x.Clear();
         Eyepos_y.Clear();
+        GameTime.Clear();
+        count = 0;
+        timer = 0;
+        heatmap_flag = 0;
         // This re-enables sampling and allows a later heatmap run.
         countstop = 0;
         image_canvas.SetActive(false);
         HeatMap_Enabled = false;
+    }
+
+    //視線データの取得を最初から始める
+    public void StartMethod()
+    {
+        Reset();
+    }
+
+    //次のステージのために視線データを消し、ヒートマップを隠す
+    public void ResetMethod()
+    {
+        Reset();
+        Line_canvas.SetActive(false);
+    }
+
+    //ステージ終了時: CSV 保存、ヒートマップ作成と表示を次の FixedUpdate で行う
+    //引数に意味はない (呼び出し側はすべて false を渡す)
+    public void HeatMapCrateing(bool unused)
+    {
+        HeatMap_Enabled = true;
     }
 
     //プレイ履歴のCSV保存
