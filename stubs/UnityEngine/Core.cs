@@ -69,7 +69,7 @@ namespace UnityEngine
             components.Add(transform);
             Engine.Register(this);
         }
-        public GameObject(string name, params Type[] types) : this(name) { foreach (var t in types) AddComponent(t); }
+        public GameObject(string name, params Type[] types) : this(name, types.Contains(typeof(RectTransform))) { foreach (var t in types) if (t != typeof(RectTransform)) AddComponent(t); }
 
         public GameObject gameObject => this;
         public bool activeSelf => active;

@@ -51,6 +51,19 @@ namespace UnityEngine
             Install();
         }
 
+        /// <summary>"A/B" の道のりでオブジェクトを探す (非アクティブも)</summary>
+        public static GameObject FindAny(string path)
+        {
+            string[] parts = path.Split(new[] { '/' }, 2);
+            foreach (var g in LiveObjects().Where(g => g.transform.parent == null && g.name == parts[0]))
+            {
+                var t = parts.Length == 1 ? g.transform : g.transform.Find(parts[1]);
+                if (t != null) return t.gameObject;
+            }
+            return null;
+        }
+        /// <summary>シーンにあるルートのオブジェクト</summary>
+        public static GameObject[] Roots() => LiveObjects().Where(g => g.transform.parent == null).ToArray();
         internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed && !g.asset).ToList();
         internal static void Register(GameObject g) => objects.Add(g);
 

@@ -35,12 +35,12 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; private set; }
         /// <summary>視線 (マウス) の位置を置く (player が呼ぶ)</summary>
         public static void SetMouse(float x, float y) => mousePosition = new Vector3(x, y, 0);
         /// <summary>次のフレームで押され、その次のフレームで離される (player が呼ぶ)</summary>
-        public static void PressKey(KeyCode k) => next.Add(k);
+        public static void PressKey(KeyCode k) => down.Add(k);
         /// <summary>キー名 ("escape", "b", "2", "up") を KeyCode にする</summary>
         public static KeyCode Parse(string name)
         {
@@ -62,9 +62,9 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             up.Clear(); up.UnionWith(down);
-            down.Clear(); down.UnionWith(next); next.Clear();
+            down.Clear();
         }
-        internal static void Reset() { down.Clear(); up.Clear(); next.Clear(); mousePosition = Vector3.zero; }
+        internal static void Reset() { down.Clear(); up.Clear(); mousePosition = Vector3.zero; }
     }
 
     public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }

@@ -243,15 +243,16 @@ namespace UnityEngine
             foreach (var ps in live.SelectMany(g => g.components.OfType<ParticleSystem>()).ToList()) ps.Emit(dt);
             Contacts();
         }
+        // 動く剛体 (キネマティックでない) か、剛体つきのトリガーがある組だけを調べる
         static void Contacts()
         {
             var cols = All();
+            var movers = cols.Where(c => c.attachedRigidbody is Rigidbody rb && (!rb.isKinematic || c.isTrigger)).ToList();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < cols.Count; i++)
-                for (int j = i + 1; j < cols.Count; j++)
+            foreach (var a in movers)
+                foreach (var b in cols)
                 {
-                    Collider a = cols[i], b = cols[j];
-                    if (a.gameObject == b.gameObject || a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
+                    if (a == b || a.gameObject == b.gameObject || movers.Contains(b) && cols.IndexOf(b) < cols.IndexOf(a)) continue;
                     if (!a.Overlaps(b.WorldCenter, b.WorldRadius) || !b.Overlaps(a.WorldCenter, a.WorldRadius)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
