@@ -62,6 +62,16 @@ static class Kit
         return go;
     }
 
+    /// <summary>子を作る (プレハブの中でも)</summary>
+    public static GameObject Child(this GameObject parent, string name, params Type[] comps)
+    {
+        var go = new GameObject(name, parent.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
+        go.transform.SetParent(parent.transform, false);
+        foreach (var t in comps) Add(go, t);
+        if (Engine.IsPrefab(parent)) Engine.MakePrefab(go);
+        return go;
+    }
+
     /// <summary>非公開のものも含めてフィールドを置く</summary>
     public static T Set<T>(this T target, string field, object value)
     {

@@ -36,6 +36,38 @@ static partial class Scenes
         return b;
     }
 
+    /// <summary>的のプレハブ: コイン (粒子で落ちる) と風船 (Ray で割れる)</summary>
+    static void Targets(Create_Target create, Transform gun)
+    {
+        GameObject Coin(string name)
+        {
+            var coin = Prefab(name, typeof(MeshFilter), typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(Coll_Bullet_to_Target)).Tag("Target");
+            coin.layer = LayerMask.NameToLayer("Target");
+            coin.GetComponent<Rigidbody>().useGravity = false;
+            coin.GetComponent<Coll_Bullet_to_Target>().Razergun_transform = gun;
+            coin.GetComponent<Coll_Bullet_to_Target>().Filter = coin.Child("Filter", typeof(MeshRenderer));
+            return coin;
+        }
+        var explosion = Prefab("Explosion", typeof(ParticleSystem), typeof(AudioSource), typeof(DestroyParticle));
+        var main = explosion.GetComponent<ParticleSystem>().main;
+        main.duration = 1;
+        GameObject Balloon(string name)
+        {
+            var balloon = Prefab(name, typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(TargetBalloon)).Tag("Target");
+            balloon.layer = LayerMask.NameToLayer("Target");
+            balloon.GetComponent<Rigidbody>().useGravity = false;
+            balloon.GetComponent<TargetBalloon>().ExplosionEffect = explosion;
+            return balloon;
+        }
+        create.Target = Coin("SS_Target");
+        create.Target2 = Coin("Target");
+        create.S_BalloonTarget = Balloon("SS_TargetBalloon");
+        create.BalloonTarget = Balloon("TargetBalloon");
+        create.original = create.Target2;
+        create.Bomb = Prefab("SS_Bomb").Tag("Bomb");
+        create.Back_Right = Prefab("Back_Right_Particle", typeof(ParticleSystem));
+    }
+
     static void Title()
     {
         // 小惑星モードの設定
@@ -75,7 +107,8 @@ static partial class Scenes
         Obj("Cursor_Image", typeof(Cursor_Image));
         Obj("BGM", typeof(AudioSource), typeof(BGM)).GetComponent<AudioSource>().loop = true;
         Obj("GazeLinkLine", typeof(LineRenderer), typeof(GazeLinkLine_Create));
-        Obj("Title_Grid", typeof(Create_Target));
+        Targets(Get<Create_Target>("Title_Grid"), Obj("MainCamera").transform);
+        Obj("Title_Grid", typeof(AudioSource));
         Obj("Scene_Transfar", typeof(Scene_Transfar));
         Obj("Mode_Select", typeof(Mode_Select), typeof(Mode_Drop_Down));
 

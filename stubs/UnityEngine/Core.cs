@@ -47,8 +47,13 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation, null);
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type t) => Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => t.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled));
-        public static T[] FindObjectsOfType<T>() where T : Object => Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+        public static Object FindObjectOfType(Type t)
+        {
+            foreach (var c in Engine.LiveComponents())
+                if (t.IsInstanceOfType(c) && !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled)) return c;
+            return null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.LiveComponents().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
@@ -73,7 +78,18 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && !destroyed && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (var t = transform; !ReferenceEquals(t, null); t = t.parentRaw)
+                {
+                    var g = t.gameObject;
+                    if (!g.active || g.destroyed || g.asset) return false;
+                }
+                return true;
+            }
+        }
         public SceneManagement.Scene scene => Engine.activeScene;
         public bool CompareTag(string t) => tag == t;
 
@@ -98,7 +114,11 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed);
+        public Component GetComponent(Type t)
+        {
+            foreach (var c in components) if (t.IsInstanceOfType(c) && !c.destroyed) return c;
+            return null;
+        }
         public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
         public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
@@ -179,6 +199,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
+        internal readonly Dictionary<string, Delegate> calls = new Dictionary<string, Delegate>();
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public Coroutine StartCoroutine(string methodName)
         {
@@ -209,6 +230,7 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         Transform _parent;
+        internal Transform parentRaw => _parent;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition = Vector3.zero;
         Quaternion _localRotation = Quaternion.identity;

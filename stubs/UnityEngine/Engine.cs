@@ -64,21 +64,39 @@ namespace UnityEngine
         }
         /// <summary>シーンにあるルートのオブジェクト</summary>
         public static GameObject[] Roots() => LiveObjects().Where(g => g.transform.parent == null).ToArray();
-        internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed && !g.asset).ToList();
-        internal static void Register(GameObject g) => objects.Add(g);
+        // シーンで有効な部品の一覧 (オブジェクトの出入りがあったときだけ作り直す)
+        static List<Component> live = new List<Component>();
+        internal static bool dirty = true;
+        internal static List<Component> LiveComponents()
+        {
+            if (!dirty) return live;
+            var list = new List<Component>();
+            foreach (var g in objects)
+            {
+                if (g.destroyed || !g.activeInHierarchy) continue;
+                foreach (var c in g.components) if (!c.destroyed) list.Add(c);
+            }
+            dirty = false;
+            return live = list;
+        }
+        internal static List<GameObject> LiveObjects() { var l = new List<GameObject>(objects.Count); foreach (var g in objects) if (!g.destroyed && !g.asset) l.Add(g); return l; }
+        internal static void Register(GameObject g) { objects.Add(g); dirty = true; }
 
         /// <summary>このオブジェクト以下をプレハブ (シーンにない型紙) にする</summary>
-        public static void MakePrefab(GameObject g) { foreach (var x in g.transform.Hierarchy()) x.asset = true; }
+        public static void MakePrefab(GameObject g) { foreach (var x in g.transform.Hierarchy()) x.asset = true; dirty = true; }
+        public static bool IsPrefab(GameObject g) => g.asset;
 
         // ---------- lifecycle ----------
         internal static void ComponentAdded(Component c)
         {
+            dirty = true;
             if (!c.gameObject.activeInHierarchy) return;
             if (deferring > 0) { if (!deferred.Contains(c.gameObject)) deferred.Add(c.gameObject); return; }
             Wake(c);
         }
         internal static void Activate(GameObject g)
         {
+            dirty = true;
             if (deferring > 0) { if (!deferred.Contains(g)) deferred.Add(g); return; }
             foreach (var x in g.transform.Hierarchy().ToList())
                 if (x.activeInHierarchy) foreach (var c in x.components.ToList()) Wake(c);
@@ -92,6 +110,7 @@ namespace UnityEngine
         }
         internal static void Deactivate(GameObject g)
         {
+            dirty = true;
             foreach (var x in g.transform.Hierarchy().ToList())
                 foreach (var mb in x.components.OfType<MonoBehaviour>().ToList())
                 {
@@ -125,10 +144,20 @@ namespace UnityEngine
             var m = FindMethod(mb.GetType(), name);
             if (m == null) return false;
             var ps = m.GetParameters();
-            object[] args = ps.Length == 0 ? null : ps.Length == 1 ? new[] { arg } : (object[])arg;
             try
             {
-                var r = m.Invoke(mb, args);
+                object r;
+                if (ps.Length == 0)
+                {
+                    // 引数のないメッセージは、呼ぶたびの反射を避けるためデリゲートにしておく
+                    if (!mb.calls.TryGetValue(name, out var d))
+                        mb.calls[name] = d = m.ReturnType == typeof(void) ? Delegate.CreateDelegate(typeof(Action), mb, m, false)
+                            : m.ReturnType == typeof(IEnumerator) ? Delegate.CreateDelegate(typeof(Func<IEnumerator>), mb, m, false) : null;
+                    if (d is Action a) { a(); r = null; }
+                    else if (d is Func<IEnumerator> f) r = f();
+                    else r = m.Invoke(mb, null);
+                }
+                else r = m.Invoke(mb, ps.Length == 1 ? new[] { arg } : (object[])arg);
                 if (r is IEnumerator e) StartCoroutine(mb, e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
@@ -141,16 +170,21 @@ namespace UnityEngine
             foreach (var mb in g.components.OfType<MonoBehaviour>().ToList())
                 if (!mb.destroyed && g.activeInHierarchy) Call(mb, name, arg, true);
         }
-        static List<MonoBehaviour> Running() =>
-            objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.awoken && !b.destroyed).ToList();
-        static void Broadcast(string name)
+        static List<MonoBehaviour> Running()
         {
-            foreach (var mb in Running())
+            var list = new List<MonoBehaviour>();
+            foreach (var c in LiveComponents())
+                if (c is MonoBehaviour b && b.enabled && b.awoken && !b.destroyed) list.Add(b);
+            return list;
+        }
+        static void Broadcast(string name, List<MonoBehaviour> running)
+        {
+            foreach (var mb in running)
                 if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, name, null, false);
         }
-        static void RunStarts()
+        static void RunStarts(List<MonoBehaviour> running)
         {
-            foreach (var mb in Running())
+            foreach (var mb in running)
                 if (!mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null, false); }
         }
         /// <summary>すべてのオブジェクトに送る (OnApplicationQuit など)</summary>
@@ -196,6 +230,7 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj)
         {
             if (obj.destroyed) return;
+            dirty = true;
             if (obj is GameObject g)
             {
                 var all = g.transform.Hierarchy().ToList();
@@ -317,22 +352,22 @@ namespace UnityEngine
             if (Stopped) return;
             float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
             Time.Advance(dt);
-            RunStarts();
+            var running = Running();
+            RunStarts(running);
             fixedAccum += dt * Time.timeScale;
             while (fixedAccum >= Time.fixedDeltaTime - 1e-6f)
             {
                 fixedAccum -= Time.fixedDeltaTime;
                 Time.inFixed = true;
-                Broadcast("FixedUpdate");
+                Broadcast("FixedUpdate", running);
                 Physics.Step(Time.fixedDeltaTime);
                 Time.inFixed = false;
             }
-            RunStarts();
-            Broadcast("Update");
+            Broadcast("Update", running);
             StepCoroutines();
             RunPosted();
-            Broadcast("LateUpdate");
-            Renderer.CheckVisibility(objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Renderer>()).ToList());
+            Broadcast("LateUpdate", running);
+            Renderer.CheckVisibility(LiveComponents());
             Input.EndFrame();
             ProcessDestroys();
             if (pendingScene != null) { var s = pendingScene; pendingScene = null; LoadScene(s); }

@@ -206,8 +206,12 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~4;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-        internal static List<Collider> All() =>
-            Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList();
+        internal static List<Collider> All()
+        {
+            var list = new List<Collider>();
+            foreach (var c in Engine.LiveComponents()) if (c is Collider col && col.enabled && !c.destroyed) list.Add(col);
+            return list;
+        }
         internal static void Reset() { touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
@@ -230,25 +234,33 @@ namespace UnityEngine
         // 固定ステップごと: 剛体を動かし、粒子の当たりと接触を知らせる
         internal static void Step(float dt)
         {
-            var live = Engine.LiveObjects().Where(g => g.activeInHierarchy).ToList();
-            foreach (var rb in live.SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+            var rbs = new List<Rigidbody>(); var particles = new List<ParticleSystem>(); var cols = new List<Collider>();
+            foreach (var c in Engine.LiveComponents())
+            {
+                if (c.destroyed) continue;
+                if (c is Rigidbody r) rbs.Add(r);
+                else if (c is ParticleSystem p) particles.Add(p);
+                else if (c is Collider col && col.enabled) cols.Add(col);
+            }
+            foreach (var rb in rbs)
             {
                 if (rb.isKinematic || rb.destroyed) continue;
                 if (rb.useGravity) rb.velocity += gravity * dt;
+                if (rb.velocity.x == 0 && rb.velocity.y == 0 && rb.velocity.z == 0 && rb.angularVelocity.sqrMagnitude == 0) continue;
                 if (rb.drag > 0) rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
                 rb.transform.position += rb.velocity * dt;
                 if (rb.angularVelocity.sqrMagnitude > 0)
                     rb.transform.rotation = Quaternion.AngleAxis(rb.angularVelocity.magnitude * dt * Mathf.Rad2Deg, rb.angularVelocity) * rb.transform.rotation;
             }
-            foreach (var ps in live.SelectMany(g => g.components.OfType<ParticleSystem>()).ToList()) ps.Emit(dt);
-            Contacts();
+            foreach (var ps in particles) ps.Emit(dt);
+            Contacts(cols.Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList());
         }
-        // 動く剛体 (キネマティックでない) か、剛体つきのトリガーがある組だけを調べる
-        static void Contacts()
+        // 動いている剛体 (止まっているものは眠っているとみなす) か、剛体つきのトリガーがある組だけを調べる
+        static void Contacts(List<Collider> cols)
         {
-            var cols = All();
-            var movers = cols.Where(c => c.attachedRigidbody is Rigidbody rb && (!rb.isKinematic || c.isTrigger)).ToList();
+            var movers = cols.Where(c => c.attachedRigidbody is Rigidbody rb && (!rb.isKinematic && (rb.useGravity || rb.velocity != Vector3.zero) || c.isTrigger)).ToList();
             var now = new HashSet<(Collider, Collider)>();
+            if (movers.Count == 0) { touching.Clear(); return; }
             foreach (var a in movers)
                 foreach (var b in cols)
                 {
