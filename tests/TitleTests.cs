@@ -231,7 +231,7 @@ public class TitleTests
                 "click " + dev + "Time_Up", "click " + dev + "Time_Up", "click " + dev + "Time_Down", "show " + dev + "Time_Text", "quit");
             Assert.Contains("rotation=(0.0, 0.0, 348.0)", Game.Shown(output, "Search_Icon"));
             Assert.Contains("text=\"None\"", Game.Shown(output, "Version_Text"));
-            Assert.Contains("text=\"100ms\"", Game.Shown(output, "Time_Text"));
+            Assert.Contains("text=\"300ms\"", Game.Shown(output, "Time_Text"));
         }
     }
 
