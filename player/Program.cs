@@ -108,6 +108,7 @@ static class Program
         if (g.GetComponent<AudioSource>() is AudioSource au) s += " playing=" + au.isPlaying + " volume=" + AudioListener.volume;
         if (g.GetComponent<Canvas>() is Canvas cv) s += " canvas=" + cv.enabled;
         if (g.GetComponent<LineRenderer>() is LineRenderer lr) s += " line=" + lr.enabled + " points=" + lr.positionCount + " width=" + lr.startWidth + " lineColor=" + lr.startColor;
+        if (!(g.transform is RectTransform)) s += " position=" + g.transform.position;
         if (g.transform.localRotation != Quaternion.identity) s += " rotation=" + g.transform.localEulerAngles;
         if (g.GetComponent<RectTransform>() is RectTransform rt) s += " size=" + rt.sizeDelta;
         s += " children=" + string.Join(",", Enumerable.Range(0, g.transform.childCount).Select(i => g.transform.GetChild(i).name));

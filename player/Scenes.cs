@@ -15,6 +15,7 @@ static partial class Scenes
         switch (name)
         {
             case "TitleScene": Title(); break;
+            case "MainScene": MainScene(); break;
             default: Debug.LogError("Scene '" + name + "' has no builder"); break;
         }
         Finish();
@@ -36,31 +37,35 @@ static partial class Scenes
         return b;
     }
 
-    /// <summary>的のプレハブ: コイン (粒子で落ちる) と風船 (Ray で割れる)</summary>
-    static void Targets(Create_Target create, Transform gun)
+    /// <summary>コインのプレハブ: 粒子に当たると落ちる</summary>
+    static GameObject Coin(string name, Transform gun)
     {
-        GameObject Coin(string name)
-        {
-            var coin = Prefab(name, typeof(MeshFilter), typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(Coll_Bullet_to_Target)).Tag("Target");
-            coin.layer = LayerMask.NameToLayer("Target");
-            coin.GetComponent<Rigidbody>().useGravity = false;
-            coin.GetComponent<Coll_Bullet_to_Target>().Razergun_transform = gun;
-            coin.GetComponent<Coll_Bullet_to_Target>().Filter = coin.Child("Filter", typeof(MeshRenderer));
-            return coin;
-        }
-        var explosion = Prefab("Explosion", typeof(ParticleSystem), typeof(AudioSource), typeof(DestroyParticle));
+        var coin = Prefab(name, typeof(MeshFilter), typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(Coll_Bullet_to_Target)).Tag("Target");
+        coin.layer = LayerMask.NameToLayer("Target");
+        coin.GetComponent<Rigidbody>().useGravity = false;
+        coin.GetComponent<Coll_Bullet_to_Target>().Razergun_transform = gun;
+        coin.GetComponent<Coll_Bullet_to_Target>().Filter = coin.Child("Filter", typeof(MeshRenderer));
+        return coin;
+    }
+
+    /// <summary>風船のプレハブ: Ray か粒子で割れる</summary>
+    static GameObject Balloon(string name)
+    {
+        var balloon = Prefab(name, typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(TargetBalloon)).Tag("Target");
+        balloon.layer = LayerMask.NameToLayer("Target");
+        balloon.GetComponent<Rigidbody>().useGravity = false;
+        var explosion = Prefab(name + "_Explosion", typeof(ParticleSystem), typeof(AudioSource), typeof(DestroyParticle));
         var main = explosion.GetComponent<ParticleSystem>().main;
         main.duration = 1;
-        GameObject Balloon(string name)
-        {
-            var balloon = Prefab(name, typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(TargetBalloon)).Tag("Target");
-            balloon.layer = LayerMask.NameToLayer("Target");
-            balloon.GetComponent<Rigidbody>().useGravity = false;
-            balloon.GetComponent<TargetBalloon>().ExplosionEffect = explosion;
-            return balloon;
-        }
-        create.Target = Coin("SS_Target");
-        create.Target2 = Coin("Target");
+        balloon.GetComponent<TargetBalloon>().ExplosionEffect = explosion;
+        return balloon;
+    }
+
+    /// <summary>Create_Target の的のプレハブ</summary>
+    static void Targets(Create_Target create, Transform gun)
+    {
+        create.Target = Coin("SS_Target", gun);
+        create.Target2 = Coin("Target", gun);
         create.S_BalloonTarget = Balloon("SS_TargetBalloon");
         create.BalloonTarget = Balloon("TargetBalloon");
         create.original = create.Target2;

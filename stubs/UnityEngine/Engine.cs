@@ -270,10 +270,10 @@ namespace UnityEngine
             {
                 var root = CloneTree(src, map);
                 root.name = src.name + "(Clone)";
+                foreach (var kv in map) CopyFields(kv.Key, kv.Value, map);
                 if (parent != null) root.transform.SetParent(parent, false);
                 if (pos.HasValue) { root.transform.position = pos.Value; root.transform.rotation = rot.Value; }
                 else if (parent == null) { root.transform.localPosition = src.transform.position; root.transform.localRotation = src.transform.rotation; }
-                foreach (var kv in map) CopyFields(kv.Key, kv.Value, map);
                 foreach (var g in map.Values.OfType<GameObject>()) if (g.activeInHierarchy) deferred.Add(g);
                 return map[original];
             }

@@ -206,13 +206,14 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~4;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static HashSet<Collider> moving = new HashSet<Collider>();
         internal static List<Collider> All()
         {
             var list = new List<Collider>();
             foreach (var c in Engine.LiveComponents()) if (c is Collider col && col.enabled && !c.destroyed) list.Add(col);
             return list;
         }
-        internal static void Reset() { touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+        internal static void Reset() { touching.Clear(); moving.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray, out hit, maxDistance, DefaultRaycastLayers);
@@ -260,6 +261,8 @@ namespace UnityEngine
         {
             var movers = cols.Where(c => c.attachedRigidbody is Rigidbody rb && (!rb.isKinematic && (rb.useGravity || rb.velocity != Vector3.zero) || c.isTrigger)).ToList();
             var now = new HashSet<(Collider, Collider)>();
+            var woke = new HashSet<Collider>(movers.Where(m => !moving.Contains(m)));
+            moving = new HashSet<Collider>(movers);
             if (movers.Count == 0) { touching.Clear(); return; }
             foreach (var a in movers)
                 foreach (var b in cols)
@@ -267,7 +270,8 @@ namespace UnityEngine
                     if (a == b || a.gameObject == b.gameObject || movers.Contains(b) && cols.IndexOf(b) < cols.IndexOf(a)) continue;
                     if (!a.Overlaps(b.WorldCenter, b.WorldRadius) || !b.Overlaps(a.WorldCenter, a.WorldRadius)) continue;
                     now.Add((a, b));
-                    if (touching.Contains((a, b))) continue;
+                    // 眠っていたあいだから触れていたものは、起きたときに新しく触れたとはみなさない
+                    if (touching.Contains((a, b)) || woke.Contains(a)) continue;
                     if (a.isTrigger || b.isTrigger) { Engine.Send(a.gameObject, "OnTriggerEnter", b); Engine.Send(b.gameObject, "OnTriggerEnter", a); }
                     else
                     {

@@ -1,0 +1,137 @@
+// The player's MainScene (Panel and Crush modes) and its two result scenes.
+using System;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using static Kit;
+
+static partial class Scenes
+{
+    static void MainScene()
+    {
+        var camera = Camera("Main Camera");
+        Obj("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
+        Obj("Select_SE", typeof(AudioSource));
+        Obj("BGM", typeof(AudioSource));
+        Obj("Beam_SE", typeof(AudioSource));
+
+        // 照準: 視線の先 (AIM_Point) と、その奥
+        var aim = Obj("AIM_Point", typeof(AIM));
+        Obj("Back_AIM", typeof(Back_AIM));
+        Obj("MouseTgt", typeof(MouseTgt));
+
+        // ゲームの進行
+        var manager = Obj("Game_manager", typeof(Game_Manager), typeof(Create_Target), typeof(Image_Load), typeof(AudioSource), typeof(SE_Controller));
+        var gm = manager.GetComponent<Game_Manager>();
+        gm.Set("key_StageName", new[] { "STAGE_1", "STAGE_2", "STAGE_3", "STAGE_4", "STAGE_5" });
+        gm.SE = Obj("Game_manager/SE", typeof(AudioSource)).GetComponent<AudioSource>();
+        gm.Key_Setting_Btn = Obj("Canvas/Key_Setting_Btn", typeof(Image), typeof(Button), typeof(Key_Setting_Btn));
+        Obj("Key_Setting_Canvas", typeof(Canvas));
+        Obj("Create_Floor", typeof(Create_Floor));
+        // 床は段ごとの薄い板、壁は列のあいだの薄い仕切り
+        var floor = Prefab("Floor", typeof(BoxCollider)).Tag("Floor");
+        floor.GetComponent<BoxCollider>().size = new Vector3(40, 0.02f, 0.1f);
+        var wall = Prefab("Wall", typeof(BoxCollider)).Tag("Wall");
+        wall.GetComponent<BoxCollider>().size = new Vector3(0.02f, 20, 0.1f);
+        Obj("Create_Floor").GetComponent<Create_Floor>().Floor = floor;
+        Obj("Create_Floor").GetComponent<Create_Floor>().Wall = wall;
+        Obj("Explain_ShortCutKey", typeof(Explain_ShortCutKey)).GetComponent<Explain_ShortCutKey>().Set("Explain_Image", Get<Canvas>("Explain_Image"));
+        Get<Canvas>("Explain_Image").enabled = false;
+        Obj("GazeLinkLine", typeof(LineRenderer), typeof(GazeLinkLine_Create));
+        var gaze = Get<GazeView>("GazeView");
+        gaze.image_canvas = Obj("HeatMap_Canvas/HeatMap_Image", typeof(Image));
+        gaze.Line_canvas = Obj("HeatMap_Canvas/Line_Image", typeof(Image));
+        gaze.Line_canvas.SetActive(false);
+        Obj("Image_Canvas/Image", typeof(Image));
+        Obj("Fade_Canvas", typeof(Canvas), typeof(Image), typeof(Fade_Controller)).GetComponent<Image>().color = new Color(0, 0, 0, 0);
+
+        // 画面の文字とボタン
+        Obj("Canvas", typeof(Canvas));
+        foreach (var t in new[] { "Timer", "Score_txt", "Debug_txt", "Shoot_down_txt", "Finish_txt", "Counts_txt", "Time_txt" }) Obj("Canvas/" + t, typeof(Text));
+        Obj("Canvas/Stage_txt", typeof(TextMeshProUGUI));
+        Obj("Canvas/Debug_Back", typeof(Image));
+        Obj("Canvas/Reload_Image", typeof(Text), typeof(Text_Enabled));
+        Obj("Canvas/Count_Down", typeof(Text), typeof(AudioSource), typeof(Count_Down));
+        Obj("Canvas/Destroy_Text", typeof(Text), typeof(Destroy_Text));
+        foreach (var b in new[] { "Title_btn", "Rst_btn", "Exit_btn" }) Obj("Canvas/" + b, typeof(Image), typeof(Button));
+        var next = Dwell<Next_Panels>("Canvas/Next_Btn").GetComponent<Next_Panels>();
+        Click("Canvas/Next_Btn", next.Rst_Btn);
+        Obj("Canvas/Next_Btn/Text", typeof(Text));
+        var exit = Dwell<Exit_Panel_Mode_Btn>("Canvas/Exit_Panel_Mode_Btn").GetComponent<Exit_Panel_Mode_Btn>();
+        Click("Canvas/Exit_Panel_Mode_Btn", exit.Exit);
+
+        // 的: コインと風船、段階ごとの大きさ
+        Targets(manager.GetComponent<Create_Target>(), camera.transform);
+        var create = manager.GetComponent<Create_Target>();
+        next.Origin_Panel = create.original;
+        next.L_Panel = create.Target2; next.SS_Panel = create.Target;
+        next.M_Panel = Coin("M_Target", camera.transform); next.S_Panel = Coin("S_Target", camera.transform);
+        next.L_Balloon = Balloon("L_TargetBalloon"); next.M_Balloon = Balloon("M_TargetBalloon");
+        next.S_Balloon = Balloon("S_TargetBalloon"); next.SS_Balloon = create.S_BalloonTarget;
+
+        // リロードのボタンとゲージ
+        var effect = Prefab("Reload_Effect", typeof(ParticleSystem), typeof(AutoDestroy));
+        for (int i = 0; i < 4; i++)
+        {
+            string suffix = i == 0 ? "" : " (" + i + ")";
+            var reload = Obj("Canvas/Button" + suffix, typeof(Image), typeof(Button), typeof(AudioSource), typeof(Reload)).GetComponent<Reload>();
+            Click("Canvas/Button" + suffix, () => { });
+            reload.Guage = Obj("Canvas/Canvas" + suffix, typeof(Image), typeof(Guage_Enabled)).GetComponent<Image>();
+            reload.Guage_Ground = reload.Guage;
+            reload.Reload_Effect = effect;
+            reload.SAR = camera.transform;
+        }
+
+        // 4 人のプレイヤー: 銃、キャラクター 2 人、もう 1 人。なしのときは RayShot の Ray
+        Player("Lazer_Gun", typeof(Rotate_Gun), aim.transform);
+        Player("Ai_Chan", typeof(Rotate_for_AI), aim.transform);
+        Player("NojaOji", typeof(Rotate_for_AI), aim.transform);
+        Player("Kagamine_Ren", typeof(Rotate_for_AI), aim.transform);
+        var ray = Obj("RayShot", typeof(RayShot), typeof(ParticleSystem), typeof(Play_Particle)).Tag("Bullet");
+        ray.GetComponent<RayShot>().Set("main_Camera", camera).Set("slider", Get<Slider>("Canvas/Beam_Gauge")).Set("Explosion_Effect", Prefab("Ray_Explosion", typeof(AutoDestroy)));
+        foreach (var r in FindAll<Reload>())
+        {
+            r.Lazer_Gun_Boss = Obj("Lazer_Gun"); r.Ai_Chan_Boss = Obj("Ai_Chan"); r.Noja_Boss = Obj("NojaOji"); r.None_Boss = Obj("Kagamine_Ren");
+        }
+        gm.Lazer_Gun = Obj("Lazer_Gun"); gm.Ai_Chan = Obj("Ai_Chan"); gm.NojaOji = Obj("NojaOji"); gm.Kagamine_Ren = Obj("Kagamine_Ren");
+        foreach (var s in new[] { "Shot_Sound", "Shot_Sound_Ai", "Shot_Sound_Noja", "Shot_Sound_Ren" }) gm.Set(s, Obj(s, typeof(AudioSource)));
+        gm.BGM = Obj("BGM").GetComponent<AudioSource>();
+        gm.Beam_SE = Obj("Beam_SE").GetComponent<AudioSource>();
+    }
+
+    static T[] FindAll<T>() where T : Component => Array.ConvertAll(Engine.Roots(), r => r.GetComponentsInChildren<T>(true)).SelectManyArray();
+    static T[] SelectManyArray<T>(this T[][] arrays) { var list = new System.Collections.Generic.List<T>(); foreach (var a in arrays) list.AddRange(a); return list.ToArray(); }
+
+    /// <summary>プレイヤー 1 人: 銃口 (Bullet_Set とビームのプレハブ) と、向きを変える本体</summary>
+    static void Player(string name, Type rotate, Transform aim)
+    {
+        // ビームは銃口 (ルート) の BeamParam を見る
+        var root = Obj(name, typeof(Move_Position), typeof(Bullet_Set), typeof(BeamParam), typeof(AudioSource), typeof(LookAtAIM));
+        root.transform.position = new Vector3(0, -6, -2);
+        var body = Obj(name + "/Body", rotate, typeof(Animator), typeof(Animation), typeof(Animation_controller), typeof(HeadLookController), typeof(FaceExpression), typeof(Facial_Update), typeof(Recoil_Motion));
+        body.GetComponent(rotate).Set("AIM", aim).Set("Reload", Obj(name + "/Body/Safety"));
+        body.GetComponent<Animation_controller>().This_Object = body;
+        Obj(name + "/Body/Hair", typeof(Yuremono.YureManager), typeof(Yuremono.YureWind));
+        root.GetComponent<LookAtAIM>().Set("AIMPos", aim);
+        var set = root.GetComponent<Bullet_Set>();
+        set.slider = Get<Slider>("Canvas/Beam_Gauge");
+        set.Shot2 = Beam(name + "_Beam");
+        set.Wave = Wave(name + "_Wave");
+    }
+
+    static GameObject Beam(string name)
+    {
+        var beam = Prefab(name, typeof(BeamParam), typeof(ParticleSystem), typeof(Play_Particle)).Tag("Bullet");
+        beam.GetComponent<BeamParam>().bGero = true;
+        beam.Child("Line", typeof(LineRenderer), typeof(BeamLine), typeof(GetColor_BeamLine), typeof(ShotParticle_Scale));
+        beam.Child("Flash", typeof(SpriteRenderer), typeof(Light), typeof(Flash), typeof(GetColor_Flash));
+        beam.Child("Particle", typeof(ParticleSystem), typeof(GetColor_Particle));
+        return beam;
+    }
+
+    static GameObject Wave(string name)
+    {
+        var wave = Prefab(name, typeof(MeshFilter), typeof(MeshRenderer), typeof(BeamWave), typeof(Create_MyLineMesh), typeof(BM_WaveEffect), typeof(AutoDestroy));
+        return wave;
+    }
+}
