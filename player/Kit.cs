@@ -45,6 +45,7 @@ static class Kit
         var c = go.AddComponent(t);
         if (t.Assembly != typeof(GameObject).Assembly) scripts.Add(c);
         if (c is AudioSource a) { a.clip = Clip(go.name); a.playOnAwake = false; }
+        if (c is ParticleSystem p) p.playOnAwake = false;
         if (c is Canvas && go.GetComponent<RectTransform>() is RectTransform r) r.sizeDelta = new Vector2(Screen.width, Screen.height);
         return c;
     }

@@ -16,6 +16,8 @@ static partial class Scenes
         {
             case "TitleScene": Title(); break;
             case "MainScene": MainScene(); break;
+            case "ResultScene": Result(); break;
+            case "Panel_Mode_ResultScene": PanelResult(); break;
             default: Debug.LogError("Scene '" + name + "' has no builder"); break;
         }
         Finish();

@@ -21,7 +21,8 @@ static partial class Scenes
         Obj("MouseTgt", typeof(MouseTgt));
 
         // ゲームの進行
-        var manager = Obj("Game_manager", typeof(Game_Manager), typeof(Create_Target), typeof(Image_Load), typeof(AudioSource), typeof(SE_Controller));
+        // Create_Target の Start が的の数と時間を決めてから Game_Manager の Start が読む
+        var manager = Obj("Game_manager", typeof(Create_Target), typeof(Image_Load), typeof(Game_Manager), typeof(AudioSource), typeof(SE_Controller));
         var gm = manager.GetComponent<Game_Manager>();
         gm.Set("key_StageName", new[] { "STAGE_1", "STAGE_2", "STAGE_3", "STAGE_4", "STAGE_5" });
         gm.SE = Obj("Game_manager/SE", typeof(AudioSource)).GetComponent<AudioSource>();
@@ -54,6 +55,7 @@ static partial class Scenes
         Obj("Canvas/Count_Down", typeof(Text), typeof(AudioSource), typeof(Count_Down));
         Obj("Canvas/Destroy_Text", typeof(Text), typeof(Destroy_Text));
         foreach (var b in new[] { "Title_btn", "Rst_btn", "Exit_btn" }) Obj("Canvas/" + b, typeof(Image), typeof(Button));
+        gm.Set("crashscene_nextscene_btn", Obj("Canvas/Result_Btn", typeof(Image), typeof(Button)).Off());
         var next = Dwell<Next_Panels>("Canvas/Next_Btn").GetComponent<Next_Panels>();
         Click("Canvas/Next_Btn", next.Rst_Btn);
         Obj("Canvas/Next_Btn/Text", typeof(Text));
@@ -133,5 +135,48 @@ static partial class Scenes
     {
         var wave = Prefab(name, typeof(MeshFilter), typeof(MeshRenderer), typeof(BeamWave), typeof(Create_MyLineMesh), typeof(BM_WaveEffect), typeof(AutoDestroy));
         return wave;
+    }
+}
+
+static partial class Scenes
+{
+    /// <summary>タイトル・リスタート・終了のボタン (1 秒見るか、T R E)</summary>
+    static void ResultButtons()
+    {
+        Click("Canvas/Title_btn", Obj("Canvas/Title_btn", typeof(AudioSource), typeof(Title_btn)).GetComponent<Title_btn>().TitleScene);
+        Click("Canvas/Rst_btn", Obj("Canvas/Rst_btn", typeof(AudioSource), typeof(Rst_btn)).GetComponent<Rst_btn>().Rst_Btn);
+        Click("Canvas/Exit_btn", Obj("Canvas/Exit_btn", typeof(AudioSource), typeof(Exit_btn)).GetComponent<Exit_btn>().Exit);
+        foreach (var b in new[] { "Title_btn", "Rst_btn", "Exit_btn" })
+            Obj("Canvas/" + b).GetComponent(Type.GetType(b + ", Assembly-CSharp")).Set("slider", Get<Slider>("Canvas/" + b + "/Gauge"));
+    }
+
+    static void Result()
+    {
+        Camera("Main Camera");
+        Obj("Canvas", typeof(Canvas));
+        foreach (var t in new[] { "High_Score", "Score", "Comment", "Total_Time" }) Obj("Canvas/" + t, typeof(Text));
+        var result = Obj("Result_Manager", typeof(AudioSource), typeof(Result_Manager)).GetComponent<Result_Manager>();
+        result.Set("total_time_text", Get<Text>("Canvas/Total_Time"));
+        result.Cracker = Get<ParticleSystem>("Cracker"); result.Cracker2 = Get<ParticleSystem>("Cracker2");
+        result.BGM = Get<AudioSource>("BGM");
+        ResultButtons();
+        var map = Get<HeatMap>("HeatMap");
+        map.Canvas = Obj("Canvas");
+        map.Image_Canvas = Obj("HeatMap_Canvas", typeof(Canvas));
+        map.HeatMap_Image = Obj("HeatMap_Canvas/HeatMap_Image", typeof(Image));
+    }
+
+    static void PanelResult()
+    {
+        Camera("Main Camera");
+        Obj("Canvas", typeof(Canvas));
+        var result = Obj("Panel_Mode_Result_Manager", typeof(AudioSource), typeof(Panel_Mode_Result_Manager)).GetComponent<Panel_Mode_Result_Manager>();
+        result.Comment_txt = Obj("Canvas/Comment_txt", typeof(Text));
+        result.Result_txt = Obj("Canvas/Result_txt", typeof(Text));
+        result.You_Have_txt = Obj("Canvas/You_Have_txt", typeof(Text));
+        result.Score_txt = Obj("Canvas/Score_txt", typeof(Text));
+        result.Cracker = Get<ParticleSystem>("Cracker"); result.Cracker2 = Get<ParticleSystem>("Cracker2");
+        result.BGM = Get<AudioSource>("BGM"); result.Select_SE = Get<AudioSource>("Select_SE");
+        ResultButtons();
     }
 }
