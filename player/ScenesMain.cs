@@ -77,12 +77,14 @@ static partial class Scenes
         {
             string suffix = i == 0 ? "" : " (" + i + ")";
             var reload = Obj("Canvas/Button" + suffix, typeof(Image), typeof(Button), typeof(AudioSource), typeof(Reload)).GetComponent<Reload>();
-            Click("Canvas/Button" + suffix, () => { });
+            Click("Canvas/Button" + suffix, reload.Bullet_Reload);
             reload.Guage = Obj("Canvas/Canvas" + suffix, typeof(Image), typeof(Guage_Enabled)).GetComponent<Image>();
             reload.Guage_Ground = reload.Guage;
             reload.Reload_Effect = effect;
             reload.SAR = camera.transform;
         }
+
+        Range("Canvas/Beam_Gauge", 0, 5);
 
         // 4 人のプレイヤー: 銃、キャラクター 2 人、もう 1 人。なしのときは RayShot の Ray
         Player("Lazer_Gun", typeof(Rotate_Gun), aim.transform);

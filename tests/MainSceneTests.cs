@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>MainScene and its result scenes (J17-J25), played from the title.</summary>
+public class MainSceneTests
+{
+    /// <summary>Gaze commands that visit each target of the title grid's 13x7 layout at 16:9.</summary>
+    static IEnumerable<string> GazeOverPanelGrid()
+    {
+        double t = Math.Tan(Math.PI / 6), d = 16;
+        for (int i = 0; i < 91; i++)
+        {
+            double x = (i % 13) * 2.4 - 14.4, y = -(i / 13) * 2.31 + 8.32;
+            yield return $"mouse {(x / (t * d * 16 / 9) + 1) / 2 * 1920:F0} {(y / (t * d) + 1) / 2 * 1080:F0}";
+            yield return "frames 2";
+        }
+    }
+
+    static string[] Commands(params object[] parts) =>
+        parts.SelectMany(p => p is string s ? new[] { s } : (IEnumerable<string>)p).ToArray();
+
+    [Fact]
+    public void J17_PanelModeWithBalloonsClearsAStageGoesNextAndEndsInTheResult()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", Commands("frames 3", "click Canvas/TargetBtn/Balloon_Btn", "click Canvas/Gun_Type/None_Btn",
+                "click Canvas/BulletBtn/Infinity_Btn", "key 2", "frames 3", "show Canvas/Timer", "wait 6", GazeOverPanelGrid(), "frames 5",
+                "show Canvas/Counts_txt", "show Canvas/Finish_txt", "show Canvas/Next_Btn",
+                "key n", "frames 5", "show Canvas/Counts_txt", "wait 6", "show Canvas/Stage_txt",
+                "key e", "frames 3", "show Canvas/Finish_txt", "click Canvas/Result_Btn", "wait 3", "scene",
+                "wait 7", "show Canvas/Result_txt", "show Canvas/Comment_txt", "quit"));
+            Assert.Contains("text=\"40.0s\"", Game.Shown(output, "Timer"));
+            string[] counts = Game.ShownAll(output, "Counts_txt");
+            Assert.Contains(" 91 / 91\"", counts[0]);
+            Assert.Matches("text=\"\\w+!\"", Game.ShownAll(output, "Finish_txt")[0]);
+            Assert.Contains("active=True", Game.Shown(output, "Next_Btn"));
+            Assert.Contains(" 0 / 209\"", counts[1]);
+            Assert.Contains("text=\"2/ 5\"", Game.Shown(output, "Stage_txt"));
+            Assert.Contains("text=\"Finish!\"", Game.ShownAll(output, "Finish_txt")[1]);
+            Assert.Contains("> scene Panel_Mode_ResultScene", output);
+            Assert.Contains("text=\"STAGE 1\"", Game.Shown(output, "Result_txt"));
+        }
+    }
+
+    [Fact]
+    public void J17_CoinsFallUnderTheGunsBeam()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "mouse 960 540", "wait 7", "show Canvas/Counts_txt", "quit");
+            Assert.Contains(" 1 / 91\"", Game.Shown(output, "Counts_txt"));
+        }
+    }
+
+    [Fact]
+    public void J18_CrushModeUsesStageFiveAndEndsInTheResultScene()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 3", "frames 3", "show Canvas/Counts_txt", "show Canvas/Shoot_down_txt", "mouse 960 540", "wait 8",
+                "key e", "frames 3", "click Canvas/Result_Btn", "wait 3", "scene", "wait 4", "show Canvas/Score", "show Canvas/Comment", "quit");
+            Assert.Contains(" 0 / 1980\"", Game.Shown(output, "Counts_txt"));
+            Assert.Contains("text=\"Keep break out within 80.0s!\"", Game.Shown(output, "Shoot_down_txt"));
+            Assert.Contains("> scene ResultScene", output);
+            Assert.Matches("text=\"[1-9][0-9]* !\"", Game.Shown(output, "Score"));
+            Assert.Contains("text=\"You still have a ways to go.\"", Game.Shown(output, "Comment"));
+        }
+    }
+
+    [Fact]
+    public void J19_LimitedBeamRunsOutAndAGazedReloadButtonRefillsIt()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "wait 11", "show Canvas/Button", "show Canvas/Canvas", "show Canvas/Reload_Image",
+                "show Canvas/Beam_Gauge", "hover Canvas/Button", "wait 0.6", "wait 2.5", "show Canvas/Beam_Gauge", "show Canvas/Reload_Image", "quit");
+            Assert.Contains("enabled=True", Game.ShownAll(output, "Button")[0]);
+            Assert.Contains("active=True", Game.Shown(output, "Canvas"));
+            Assert.Contains("active=True", Game.ShownAll(output, "Reload_Image")[0]);
+            string[] gauge = Game.ShownAll(output, "Beam_Gauge");
+            Assert.Contains("value=0 ", gauge[0]);
+            Assert.Matches("value=4\\.", gauge[1]);
+            Assert.Contains("active=False", Game.ShownAll(output, "Reload_Image")[1]);
+        }
+    }
+
+    [Fact]
+    public void J20_ResultScreenRevealsTheScoreSavesTheHighScoreAndItsButtonsWork()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 3", "frames 3", "mouse 960 540", "wait 8", "key e", "frames 3",
+                "click Canvas/Result_Btn", "wait 3", "wait 0.5", "show Canvas/Score", "wait 3", "show Canvas/Score",
+                "hover Canvas/Rst_btn", "wait 1.2", "scene", "quit");
+            string[] score = Game.ShownAll(output, "Score");
+            Assert.Contains("active=False", score[0]);
+            Assert.Contains("active=True", score[1]);
+            Assert.Contains("> scene MainScene", output);
+            Assert.NotEqual("0", game.Saved("HIGH SCORE"));
+        }
+    }
+
+    [Fact]
+    public void J21_AStageEndWritesTheGazeCsvAndHeatMapImages()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "wait 6", "mouse 100 100", "wait 1", "mouse 1800 900", "wait 1",
+                "key e", "frames 10", "wait 60", "show HeatMap_Canvas/HeatMap_Image", "quit");
+            Assert.Contains("active=True", Game.Shown(output, "HeatMap_Image"));
+            var csv = Directory.GetFiles(game.Path_("YOUR_RECORD"), "*.csv").Single();
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Equal("Option", lines[0]);
+            Assert.StartsWith("PanelMode,40,", lines[2]);
+            Assert.Equal("GameTime,Gaze_X,Gaze_Y", lines[6]);
+            Assert.Contains(lines.Skip(7), l => l.EndsWith(",100,100"));
+            Assert.Contains(lines.Skip(7), l => l.EndsWith(",1800,900"));
+            string name = Path.GetFileNameWithoutExtension(csv);
+            Assert.True(File.Exists(game.Path_("YOUR_RECORD/" + name + "_HM.png")));
+            Assert.True(File.Exists(game.Path_("YOUR_RECORD/" + name + "_Line.png")));
+        }
+    }
+}
