@@ -124,4 +124,72 @@ public class MainSceneTests
             Assert.True(File.Exists(game.Path_("YOUR_RECORD/" + name + "_Line.png")));
         }
     }
+
+    [Fact]
+    public void J22_KeysInPlay()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "key q", "show Canvas/Key_Setting_Btn", "key d", "frames 1",
+                "show Canvas/Debug_Back", "show Canvas/Debug_txt", "key b", "show BGM", "show GazeLinkLine", "key g", "show GazeLinkLine",
+                "key c", "wait 0.5", "key p", "show Explain_Image", "key p", "key e", "frames 2", "show Canvas/Finish_txt", "key t", "wait 2", "scene", "quit");
+            Assert.Contains("active=False", Game.Shown(output, "Key_Setting_Btn"));
+            Assert.Contains("active=True", Game.Shown(output, "Debug_Back"));
+            Assert.Contains("Drop_Counter: 0", Game.Shown(output, "Debug_txt"));
+            Assert.Contains("volume=0", Game.Shown(output, "BGM"));
+            string[] line = Game.ShownAll(output, "GazeLinkLine");
+            Assert.Contains("line=False", line[0]);
+            Assert.Contains("line=True", line[1]);
+            Assert.Single(Directory.GetFiles(game.Path_("YOUR_RECORD/ScreenShot"), "*.png"));
+            Assert.Contains("canvas=True", Game.Shown(output, "Explain_Image"));
+            Assert.Contains("text=\"Finish!\"", Game.Shown(output, "Finish_txt"));
+            Assert.Contains("> scene TitleScene", output);
+            output = game.Play("", "frames 3", "key 2", "frames 3", "key r", "wait 2", "quit");
+            Assert.Contains("Scenes: MainScene, MainScene", output);
+        }
+    }
+
+    [Fact]
+    public void J23_AimFollowsTheGazeAndThePlayerTurnsToIt()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "click Canvas/Gun_Type/Ai_Chan_Btn", "key 2", "frames 3", "show Lazer_Gun", "mouse 960 540", "frames 2", "show AIM_Point",
+                "show Ai_Chan", "mouse 1800 1000", "frames 2", "show AIM_Point", "show Ai_Chan", "wait 6", "quit");
+            Assert.Contains("active=False", Game.Shown(output, "Lazer_Gun"));
+            string[] aim = Game.ShownAll(output, "AIM_Point"), body = Game.ShownAll(output, "Ai_Chan");
+            Assert.Contains("position=(0.0, 0.0, 7.5)", aim[0]);
+            Assert.Matches("position=\\(15\\.[0-9], 8\\.[0-9], 7\\.5\\)", aim[1]);
+            Assert.NotEqual(body[0].Substring(body[0].IndexOf("rotation=")), body[1].Substring(body[1].IndexOf("rotation=")));
+            Assert.Contains("Shot. :", output);
+        }
+    }
+
+    [Fact]
+    public void J24_BeamAndWaveSpawnAndTheWaveRemovesItself()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "mouse 960 540", "wait 5.2", "show Lazer_Gun", "show Lazer_Gun_Wave(Clone)",
+                "show Lazer_Gun/Lazer_Gun_Beam(Clone)/Line", "wait 3", "show Lazer_Gun_Wave(Clone)", "quit");
+            Assert.Contains("Lazer_Gun_Beam(Clone)", Game.Shown(output, "Lazer_Gun"));
+            Assert.Contains("Lazer_Gun_Wave(Clone) active=True", output);
+            Assert.Contains("line=True points=2", Game.Shown(output, "Line"));
+            Assert.Contains("> error: no object Lazer_Gun_Wave(Clone)", output);
+        }
+    }
+
+    [Fact]
+    public void J25_HudShowsTheStageAndFadesToBlackAtTheEnd()
+    {
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "show Canvas/Shoot_down_txt", "wait 6", "show Canvas/Shoot_down_txt",
+                "key e", "frames 3", "click Canvas/Result_Btn", "wait 1.6", "show Fade_Canvas", "quit");
+            string[] stage = Game.ShownAll(output, "Shoot_down_txt");
+            Assert.Contains("active=True text=\"ステージ 1\"", stage[0]);
+            Assert.Contains("active=False", stage[1]);
+            Assert.Matches("active=True color=RGBA\\(0\\.000, 0\\.000, 0\\.000, 0\\.[3-9]", Game.Shown(output, "Fade_Canvas"));
+        }
+    }
 }
