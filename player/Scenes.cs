@@ -18,6 +18,7 @@ static partial class Scenes
             case "MainScene": MainScene(); break;
             case "ResultScene": Result(); break;
             case "Panel_Mode_ResultScene": PanelResult(); break;
+            case "2DModeScene": Scratch(); break;
             default: Debug.LogError("Scene '" + name + "' has no builder"); break;
         }
         Finish();
