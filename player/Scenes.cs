@@ -19,6 +19,7 @@ static partial class Scenes
             case "ResultScene": Result(); break;
             case "Panel_Mode_ResultScene": PanelResult(); break;
             case "2DModeScene": Scratch(); break;
+            case "Preserve_Tower": Asteroid(); break;
             default: Debug.LogError("Scene '" + name + "' has no builder"); break;
         }
         Finish();

@@ -74,3 +74,59 @@ static partial class Scenes
 
     }
 }
+
+static partial class Scenes
+{
+    static void Asteroid()
+    {
+        var camera = Camera("Main Camera").GetComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = 10;
+        Obj("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
+
+        // 記録と結果 (ほかのものの Start より先に)
+        Obj("GazeView_Asteroid", typeof(GazeView_Asteroid));
+        var ui = Get<GazeViewUI>("GazeViewUI");
+        ui.Set("hm_Canvas", Obj("HeatMap_Canvas/HeatMap_Image", typeof(Image))).Set("line_Canvas", Obj("HeatMap_Canvas/Line_Image", typeof(Image)))
+            .Set("UICanvas", Get<Canvas>("GazeUI_Canvas")).Set("text_FileName", Get<TextMeshProUGUI>("GazeUI_Canvas/FileName_txt"));
+        Get<Image>("HeatMap_Canvas/HeatMap_Image").enabled = false;
+        Get<Image>("HeatMap_Canvas/Line_Image").enabled = false;
+        Get<Canvas>("GazeUI_Canvas").enabled = false;
+        Obj("Gravity_Center_Calculation", typeof(Gravity_Center_Calculation)).GetComponent<Gravity_Center_Calculation>()
+            .Set("gravityCenter_Marker", Get<RectTransform>("GazeUI_Canvas/GravityCenter_Marker"));
+        Obj("AOI_DomainService", typeof(AOI_DomainService));
+        var aoi = Obj("AOI_Canvas", typeof(Canvas), typeof(AOIDisplayController));
+        aoi.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width, Screen.height);
+        aoi.GetComponent<AOIDisplayController>().Set("Panel_Prefab", Prefab("AOI_Panel", typeof(RectTransform), typeof(Image)));
+        Get<Canvas>("Result_Canvas").enabled = false;
+        Obj("Result_Canvas", typeof(ResultCanvasController));
+        Obj("TimeKeeper", typeof(Preserve_Tower.TimeKeeper)).GetComponent<Preserve_Tower.TimeKeeper>().Set("text_Count", Get<TextMeshProUGUI>("Canvas/Time_txt"));
+        Obj("ShootTargetCounter", typeof(ShootTargetCounter)).GetComponent<ShootTargetCounter>().Set("text_Counter", Get<TextMeshProUGUI>("Canvas/Defeat_txt"));
+        Obj("TargetCrashConter", typeof(TargetCrashConter)).GetComponent<TargetCrashConter>().Set("text_Counter", Get<TextMeshProUGUI>("Canvas/Crash_txt"));
+        Obj("ShooterAtackService", typeof(ShooterAtackService));
+        Obj("InGame_BackGround", typeof(InGame_BackGround));
+
+        // 守る塔と、弾と的のプレハブ
+        var effect = Prefab("Hit_Effect", typeof(ParticleSystem), typeof(AutoDestroy));
+        var bullet = Prefab("Bullet", typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(Preserve_Tower.bulletController)).Tag("bullet");
+        bullet.GetComponent<Rigidbody>().useGravity = false;
+        bullet.transform.localScale = Vector3.one * 0.3f;
+        var target = Prefab("Target", typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(Preserve_Tower.TargetObjectController), typeof(Preserve_Tower.TargetBreackController)).Tag("Target");
+        target.GetComponent<Rigidbody>().isKinematic = true;
+        target.GetComponent<Preserve_Tower.TargetBreackController>().Set("hitEffect_Bullet", effect);
+        var shooter = Obj("Shooter", typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(Preserve_Tower.ShooterObjectController)).Tag("ShootingObject");
+        shooter.GetComponent<SphereCollider>().isTrigger = true;
+        shooter.GetComponent<Rigidbody>().isKinematic = true;
+        shooter.GetComponent<Preserve_Tower.ShooterObjectController>().Set("bullet_Prefab", bullet).Set("hitEffect_Shooter", effect);
+        Obj("TargetObjectGeneration", typeof(Preserve_Tower.TargetObjectGeneration)).GetComponent<Preserve_Tower.TargetObjectGeneration>()
+            .Set("shooting_Object", shooter).Set("target_Object_Prefab", target);
+
+        // キー、ショートカットの画面
+        Obj("Comandkey", typeof(AudioSource), typeof(Preserve_Tower.Comandkey)).GetComponent<Preserve_Tower.Comandkey>().Set("SE_Audio", Obj("Comandkey").GetComponent<AudioSource>());
+        Get<Canvas>("Shortcut_Canvas").enabled = false;
+        Obj("Shortcut_Canvas", typeof(ShortcutCanvasManager), typeof(AudioSource), typeof(Shortcut.ShortcutMenu)).GetComponent<Shortcut.ShortcutMenu>()
+            .Set("Close_Button", Get<Button>("Shortcut_Canvas/Close_Btn"));
+        Obj("Shortcut_Canvas", typeof(ShortcutMenu.ShortcutController)).GetComponent<ShortcutMenu.ShortcutController>()
+            .Set("SE_Audio", Obj("Shortcut_Canvas").GetComponent<AudioSource>()).Set("ok_Button", Get<Button>("Shortcut_Canvas/OK_Btn"));
+    }
+}
