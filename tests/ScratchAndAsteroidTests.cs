@@ -36,7 +36,7 @@ public class ScratchAndAsteroidTests
             Assert.Contains("active=True", Game.Shown(output, "Title_btn"));
             Assert.Contains("active=True", Game.Shown(output, "HeatMap_Image"));
             Assert.True(float.Parse(game.Saved("LastTotalTime")) > 5);
-            Assert.Single(Directory.GetFiles(game.Path_("YOUR_RECORD"), "*_Line.png").Where(f => !f.EndsWith("_HM_Line.png")));
+            Assert.Single(Directory.GetFiles(game.Path_("YOUR_RECORD"), "*_Line.png"), f => !f.EndsWith("_HM_Line.png"));
         }
     }
 

@@ -207,13 +207,15 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static HashSet<Collider> moving = new HashSet<Collider>();
+        // 前の固定ステップでの剛体の位置 (transform で動かされたキネマティックなものも動いたとみなす)
+        static Dictionary<Rigidbody, Vector3> last = new Dictionary<Rigidbody, Vector3>();
         internal static List<Collider> All()
         {
             var list = new List<Collider>();
             foreach (var c in Engine.LiveComponents()) if (c is Collider col && col.enabled && !c.destroyed) list.Add(col);
             return list;
         }
-        internal static void Reset() { touching.Clear(); moving.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+        internal static void Reset() { touching.Clear(); moving.Clear(); last.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray, out hit, maxDistance, DefaultRaycastLayers);
@@ -254,14 +256,16 @@ namespace UnityEngine
                     rb.transform.rotation = Quaternion.AngleAxis(rb.angularVelocity.magnitude * dt * Mathf.Rad2Deg, rb.angularVelocity) * rb.transform.rotation;
             }
             foreach (var ps in particles) ps.Emit(dt);
-            Contacts(cols.Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList());
+            var moved = new HashSet<Rigidbody>(rbs.Where(r => r.isKinematic && last.TryGetValue(r, out var p) && p != r.transform.position));
+            last = rbs.ToDictionary(r => r, r => r.transform.position);
+            Contacts(cols.Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList(), moved);
         }
         // 動いている剛体 (止まっているものは眠っているとみなす) か、剛体つきのトリガーがある組だけを調べる
-        static void Contacts(List<Collider> cols)
+        static void Contacts(List<Collider> cols, HashSet<Rigidbody> moved)
         {
-            var movers = cols.Where(c => c.attachedRigidbody is Rigidbody rb && (!rb.isKinematic && (rb.useGravity || rb.velocity != Vector3.zero) || c.isTrigger)).ToList();
+            var movers = cols.Where(c => c.attachedRigidbody is Rigidbody rb && (!rb.isKinematic && (rb.useGravity || rb.velocity != Vector3.zero) || c.isTrigger || moved.Contains(rb))).ToList();
             var now = new HashSet<(Collider, Collider)>();
-            var woke = new HashSet<Collider>(movers.Where(m => !moving.Contains(m)));
+            var woke = new HashSet<Collider>(movers.Where(m => !moving.Contains(m) && !m.attachedRigidbody.isKinematic));
             moving = new HashSet<Collider>(movers);
             if (movers.Count == 0) { touching.Clear(); return; }
             foreach (var a in movers)
