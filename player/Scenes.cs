@@ -101,7 +101,6 @@ static partial class Scenes
 
         Camera("MainCamera");
         Obj("CreditCamera", typeof(Camera), typeof(Animator)).Off();
-        Obj("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
         Obj("Select_SE", typeof(AudioSource));
 
         // 残るもの: 設定、視線マウス、スクリーンショット、振動デバイス

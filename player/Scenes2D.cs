@@ -18,7 +18,6 @@ static partial class Scenes
     static void Scratch()
     {
         var camera = Camera("Main Camera").GetComponent<Camera>();
-        Obj("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
         Obj("Select_SE", typeof(AudioSource));
         Obj("BGM", typeof(AudioSource));
         Obj("CountDownVoice", typeof(AudioSource));
@@ -82,7 +81,6 @@ static partial class Scenes
         var camera = Camera("Main Camera").GetComponent<Camera>();
         camera.orthographic = true;
         camera.orthographicSize = 10;
-        Obj("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
 
         // 記録と結果 (ほかのものの Start より先に)
         Obj("GazeView_Asteroid", typeof(GazeView_Asteroid));

@@ -10,7 +10,6 @@ static partial class Scenes
     static void MainScene()
     {
         var camera = Camera("Main Camera");
-        Obj("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
         Obj("Select_SE", typeof(AudioSource));
         Obj("BGM", typeof(AudioSource));
         Obj("Beam_SE", typeof(AudioSource));

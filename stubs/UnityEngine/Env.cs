@@ -58,7 +58,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetKeyUp(string name) => up.Contains(Parse(name));
         public static bool GetButtonDown(string button) => button == "Fire1" && (down.Contains(KeyCode.Mouse0) || down.Contains(KeyCode.Space));
-        public static bool GetMouseButtonDown(int b) => b == 0 && down.Contains(KeyCode.Mouse0);
         internal static void EndFrame()
         {
             up.Clear(); up.UnionWith(down);
@@ -113,11 +112,8 @@ namespace UnityEngine
         public static Action<string> Sink = s => Console.WriteLine(s);
         public static void Log(object message) => Sink(message?.ToString() ?? "Null");
         public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Sink("Warning: " + message);
         public static void LogError(object message) => Sink("Error: " + message);
         public static void LogException(Exception ex) => Sink("Exception: " + ex);
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 }
 
@@ -136,7 +132,6 @@ namespace UnityEngine.SceneManagement
         public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event Events.UnityAction<Scene, Scene> activeSceneChanged;
         public static Scene GetActiveScene() => Engine.activeScene;
-        public static int sceneCountInBuildSettings => Engine.BuildScenes.Length;
         public static void LoadScene(string name) => Engine.RequestScene(name);
         public static void LoadScene(int index)
         {

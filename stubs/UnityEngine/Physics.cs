@@ -73,12 +73,6 @@ namespace UnityEngine
         }
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public float radius = 0.5f, height = 2;
-        internal override float WorldRadius => Math.Max(radius, height / 2) * Max(transform.lossyScale);
-    }
-
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
@@ -147,7 +141,6 @@ namespace UnityEngine
         public float distance;
         public Vector2 textureCoord;
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public struct ContactPoint
@@ -162,7 +155,6 @@ namespace UnityEngine
         public ContactPoint[] contacts;
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
         public Vector3 relativeVelocity;
     }
 
@@ -186,7 +178,6 @@ namespace UnityEngine
             }
         }
         public Vector3 position { get => transform.position; set => transform.position = value; }
-        public void MovePosition(Vector3 p) => transform.position = p;
     }
 
     public struct LayerMask

@@ -44,7 +44,6 @@ namespace UnityEngine.EventSystems
     {
         public virtual bool IsActive() => isActiveAndEnabled;
     }
-    public class EventSystem : UIBehaviour { public static EventSystem current => FindObjectOfType<EventSystem>(); }
 }
 
 namespace UnityEngine
@@ -61,7 +60,6 @@ namespace UnityEngine
         public Vector3 position;
         public Color32 color;
         public Vector2 uv0;
-        public static UIVertex simpleVert => new UIVertex { color = new Color32(255, 255, 255, 255) };
     }
 }
 
@@ -73,7 +71,6 @@ namespace UnityEngine.UI
     public class VertexHelper
     {
         readonly List<UIVertex> stream = new List<UIVertex>();
-        public int currentVertCount => stream.Count;
         public void GetUIVertexStream(List<UIVertex> output) { output.Clear(); output.AddRange(stream); }
         public void AddUIVertexTriangleStream(List<UIVertex> verts) => stream.AddRange(verts);
         public void Clear() => stream.Clear();
@@ -171,8 +168,6 @@ namespace UnityEngine.UI
         public float maxValue { get => _max; set { _max = value; Set(_value); } }
         public bool wholeNumbers { get => _whole; set { _whole = value; Set(_value); } }
         public float value { get => _value; set => Set(value); }
-        public float normalizedValue { get => _max == _min ? 0 : (_value - _min) / (_max - _min); set => Set(_min + (_max - _min) * value); }
-        public void SetValueWithoutNotify(float v) => Set(v, false);
         void Set(float v, bool notify = true)
         {
             v = Mathf.Clamp(v, _min, _max);
@@ -183,51 +178,57 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ToggleGroup : UIBehaviour { }
     public class Toggle : Selectable, IPointerClickHandler
     {
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public ToggleGroup group;
         public Graphic graphic;
         bool _on = true;
         public bool isOn { get => _on; set { if (_on == value) return; _on = value; onValueChanged.Invoke(value); } }
-        public void SetIsOnWithoutNotify(bool v) => _on = v;
         public void OnPointerClick(PointerEventData e) { if (interactable && isActiveAndEnabled) isOn = !isOn; }
     }
 
-    public class Dropdown : Selectable
+    /// <summary>選択肢の文字と絵 (Dropdown と TMP_Dropdown の OptionData の元)</summary>
+    public class DropdownOption
     {
-        public class OptionData
-        {
-            public string text; public Sprite image;
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
-        }
+        public string text; public Sprite image;
+    }
+
+    /// <summary>Dropdown と TMP_Dropdown に共通の部分: 値は選択肢の範囲に収まり、変わったときだけ知らせる</summary>
+    public abstract class DropdownBase<TOption> : Selectable where TOption : DropdownOption, new()
+    {
         public class DropdownEvent : UnityEvent<int> { }
         public DropdownEvent onValueChanged = new DropdownEvent();
-        public List<OptionData> options = new List<OptionData>();
-        public Text captionText = new Text();
-        public Image captionImage;
+        public List<TOption> options = new List<TOption>();
+        public Image captionImage = new Image();
         int _value;
         public int value
         {
             get => _value;
             set { int v = Mathf.Clamp(value, 0, Math.Max(0, options.Count - 1)); if (v == _value) return; _value = v; RefreshShownValue(); onValueChanged.Invoke(v); }
         }
-        public void SetValueWithoutNotify(int v) { _value = Mathf.Clamp(v, 0, Math.Max(0, options.Count - 1)); RefreshShownValue(); }
+        protected abstract void SetCaption(string text);
         public void RefreshShownValue()
         {
             var o = _value < options.Count ? options[_value] : null;
-            if (captionText != null) captionText.text = o?.text ?? "";
+            SetCaption(o?.text ?? "");
             if (captionImage != null) captionImage.sprite = o?.image;
         }
-        public void AddOptions(List<OptionData> o) { options.AddRange(o); RefreshShownValue(); }
-        public void AddOptions(List<string> o) => AddOptions(o.Select(s => new OptionData(s)).ToList());
-        public void AddOptions(List<Sprite> o) => AddOptions(o.Select(s => new OptionData(s)).ToList());
+        public void AddOptions(List<TOption> o) { options.AddRange(o); RefreshShownValue(); }
+        public void AddOptions(List<string> o) => AddOptions(o.Select(s => new TOption { text = s }).ToList());
         public void ClearOptions() { options.Clear(); _value = 0; RefreshShownValue(); }
+    }
+
+    public class Dropdown : DropdownBase<Dropdown.OptionData>
+    {
+        public class OptionData : DropdownOption
+        {
+            public OptionData() { }
+            public OptionData(string text) { this.text = text; }
+            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
+        }
+        public Text captionText = new Text();
+        protected override void SetCaption(string text) { if (captionText != null) captionText.text = text; }
     }
 }
 
@@ -243,38 +244,16 @@ namespace TMPro
         public float fontSize = 36;
     }
     public class TextMeshProUGUI : TMP_Text { }
-    public class TextMeshPro : TMP_Text { }
 
-    public class TMP_Dropdown : Selectable
+    public class TMP_Dropdown : DropdownBase<TMP_Dropdown.OptionData>
     {
-        public class OptionData
+        public class OptionData : DropdownOption
         {
-            public string text; public Sprite image;
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
             public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
-        public class DropdownEvent : UnityEvent<int> { }
-        public DropdownEvent onValueChanged = new DropdownEvent();
-        public List<OptionData> options = new List<OptionData>();
         public TMP_Text captionText = new TextMeshProUGUI();
-        public Image captionImage = new Image();
-        int _value;
-        public int value
-        {
-            get => _value;
-            set { int v = Mathf.Clamp(value, 0, System.Math.Max(0, options.Count - 1)); if (v == _value) return; _value = v; RefreshShownValue(); onValueChanged.Invoke(v); }
-        }
-        public void SetValueWithoutNotify(int v) { _value = Mathf.Clamp(v, 0, System.Math.Max(0, options.Count - 1)); RefreshShownValue(); }
-        public void RefreshShownValue()
-        {
-            var o = _value < options.Count ? options[_value] : null;
-            if (captionText != null) captionText.text = o?.text ?? "";
-            if (captionImage != null) captionImage.sprite = o?.image;
-        }
-        public void AddOptions(List<OptionData> o) { options.AddRange(o); RefreshShownValue(); }
-        public void AddOptions(List<string> o) { foreach (var s in o) options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void ClearOptions() { options.Clear(); _value = 0; RefreshShownValue(); }
+        protected override void SetCaption(string text) { if (captionText != null) captionText.text = text; }
     }
 }
