@@ -106,6 +106,7 @@ static class Program
         if (g.GetComponent<TMP_Dropdown>() is TMP_Dropdown td) s += " value=" + td.value + " options=" + string.Join("|", td.options.Select(o => o.text));
         if (g.GetComponent<Graphic>() is Graphic gr) s += " color=" + gr.color + " enabled=" + gr.enabled;
         if (g.GetComponent<AudioSource>() is AudioSource au) s += " playing=" + au.isPlaying + " volume=" + AudioListener.volume;
+        if (g.GetComponent<Renderer>() is Renderer rd && !(rd is LineRenderer)) s += " material=" + rd.sharedMaterial.color;
         if (g.GetComponent<Canvas>() is Canvas cv) s += " canvas=" + cv.enabled;
         if (g.GetComponent<LineRenderer>() is LineRenderer lr) s += " line=" + lr.enabled + " points=" + lr.positionCount + " width=" + lr.startWidth + " lineColor=" + lr.startColor;
         if (!(g.transform is RectTransform)) s += " position=" + g.transform.position;

@@ -91,8 +91,9 @@ public class TitleTests
         using (var game = new Game())
         {
             string output = game.Play("", "frames 3", "click Canvas/Option_Btn", "slider Option_Canvas/Game_Panel/B_Slider 0.5", "frames 2",
-                "show Option_Canvas/Game_Panel/Color_Preview", "quit");
+                "show Option_Canvas/Game_Panel/Color_Preview", "show Target(Clone)", "quit");
             Assert.Contains("color=RGBA(0.701, 0.008, 0.500, 1.000)", Game.Shown(output, "Color_Preview"));
+            Assert.Contains("material=RGBA(0.701, 0.008, 0.500, 1.000)", Game.Shown(output, "Target(Clone)"));
             Assert.Equal("0.5", game.Saved("Set_Color_B"));
         }
     }
@@ -129,8 +130,10 @@ public class TitleTests
             string shown = Game.Shown(output, "Image_Dropdown");
             Assert.Contains("value=2 options=Random|Placeholder_", shown);
             Assert.Matches("Placeholder_.\\.png$", game.Saved("Background"));
-            output = game.Play("", "frames 3", "show Option_Canvas/Game_Panel/Image_Dropdown", "quit");
+            output = game.Play("", "frames 3", "show Option_Canvas/Game_Panel/Image_Dropdown", "key 2", "frames 3", "show Image_Canvas/Image", "quit");
             Assert.Contains("value=2", Game.Shown(output, "Image_Dropdown"));
+            // the chosen picture, 565 high at its own ratio (Placeholder_1 is 160x90, Placeholder_2 160x100)
+            Assert.Contains(game.Saved("Background").EndsWith("Placeholder_1.png") ? "size=(1004.4, 565.0)" : "size=(904.0, 565.0)", Game.Shown(output, "Image"));
         }
     }
 
@@ -207,6 +210,8 @@ public class TitleTests
         {
             string output = game.Play("", "frames 3", "key 3", "frames 2", "scene", "quit");
             Assert.Contains("> scene MainScene", output);
+            Assert.Contains("> scene 2DModeScene", game.Play("", "frames 3", "key 0", "frames 2", "scene", "quit"));
+            Assert.Contains("> scene Preserve_Tower", game.Play("", "frames 3", "key 1", "frames 2", "scene", "quit"));
             output = game.Play("", "frames 3", "hover Canvas/Dwell/Panel_Dwell", "wait 0.5", "show Canvas/Dwell/Panel_Dwell/Gauge", "scene", "wait 0.6", "scene", "quit");
             Assert.Contains("> scene TitleScene", output);
             Assert.Contains("> scene MainScene", output);
@@ -227,7 +232,7 @@ public class TitleTests
         using (var game = new Game())
         {
             const string dev = "Option_Canvas/Device_Panel/";
-            string output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Tabs/Device_Tab", "frames 2", "show " + dev + "Search_Icon", "wait 60", "show " + dev + "Version_Text", "show " + dev + "COM_Dropdown",
+            string output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Tabs/Device_Tab", "frames 2", "show " + dev + "Search_Icon", "wait 100", "show " + dev + "Version_Text", "show " + dev + "COM_Dropdown",
                 "click " + dev + "Time_Up", "click " + dev + "Time_Up", "click " + dev + "Time_Down", "show " + dev + "Time_Text", "quit");
             Assert.Contains("rotation=(0.0, 0.0, 348.0)", Game.Shown(output, "Search_Icon"));
             Assert.Contains("text=\"None\"", Game.Shown(output, "Version_Text"));
