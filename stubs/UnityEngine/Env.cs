@@ -108,8 +108,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>ログの出力先 (既定は標準出力)</summary>
-        public static Action<string> Sink = s => Console.WriteLine(s);
+        // ログは標準出力へ
+        static void Sink(string s) => Console.WriteLine(s);
         public static void Log(object message) => Sink(message?.ToString() ?? "Null");
         public static void Log(object message, Object context) => Log(message);
         public static void LogError(object message) => Sink("Error: " + message);
