@@ -72,10 +72,11 @@ static partial class Scenes
 
         // リロードのボタンとゲージ
         var effect = Prefab("Reload_Effect", typeof(ParticleSystem), typeof(AutoDestroy));
+        var reloads = new Reload[4];
         for (int i = 0; i < 4; i++)
         {
             string suffix = i == 0 ? "" : " (" + i + ")";
-            var reload = Obj("Canvas/Button" + suffix, typeof(Image), typeof(Button), typeof(AudioSource), typeof(Reload)).GetComponent<Reload>();
+            var reload = reloads[i] = Obj("Canvas/Button" + suffix, typeof(Image), typeof(Button), typeof(AudioSource), typeof(Reload)).GetComponent<Reload>();
             Click("Canvas/Button" + suffix, reload.Bullet_Reload);
             reload.Guage = Obj("Canvas/Canvas" + suffix, typeof(Image), typeof(Guage_Enabled)).GetComponent<Image>();
             reload.Guage_Ground = reload.Guage;
@@ -92,7 +93,7 @@ static partial class Scenes
         Player("Kagamine_Ren", typeof(Rotate_for_AI), aim.transform);
         var ray = Obj("RayShot", typeof(RayShot), typeof(ParticleSystem), typeof(Play_Particle)).Tag("Bullet");
         ray.GetComponent<RayShot>().Set("main_Camera", camera).Set("slider", Get<Slider>("Canvas/Beam_Gauge")).Set("Explosion_Effect", Prefab("Ray_Explosion", typeof(AutoDestroy)));
-        foreach (var r in FindAll<Reload>())
+        foreach (var r in reloads)
         {
             r.Lazer_Gun_Boss = Obj("Lazer_Gun"); r.Ai_Chan_Boss = Obj("Ai_Chan"); r.Noja_Boss = Obj("NojaOji"); r.None_Boss = Obj("Kagamine_Ren");
         }
@@ -102,8 +103,6 @@ static partial class Scenes
         gm.Beam_SE = Obj("Beam_SE").GetComponent<AudioSource>();
     }
 
-    static T[] FindAll<T>() where T : Component => Array.ConvertAll(Engine.Roots(), r => r.GetComponentsInChildren<T>(true)).SelectManyArray();
-    static T[] SelectManyArray<T>(this T[][] arrays) { var list = new System.Collections.Generic.List<T>(); foreach (var a in arrays) list.AddRange(a); return list.ToArray(); }
 
     /// <summary>プレイヤー 1 人: 銃口 (Bullet_Set とビームのプレハブ) と、向きを変える本体</summary>
     static void Player(string name, Type rotate, Transform aim)

@@ -62,8 +62,6 @@ namespace UnityEngine
             }
             return null;
         }
-        /// <summary>シーンにあるルートのオブジェクト</summary>
-        public static GameObject[] Roots() => LiveObjects().Where(g => g.transform.parent == null).ToArray();
         // シーンで有効な部品の一覧 (オブジェクトの出入りがあったときだけ作り直す)
         static List<Component> live = new List<Component>();
         internal static bool dirty = true;
