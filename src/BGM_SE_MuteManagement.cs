@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public static class BGM_SE_MuteManagement
 {
-    public static bool Is_Mute { get; private set; }
+    private static bool is_Mute;
 
     public static IEnumerator MuteStateChange()
     {
-        Is_Mute = !Is_Mute;
-        AudioListener.volume = Is_Mute ? 0f : 1f;
+        is_Mute = !is_Mute;
+        AudioListener.volume = is_Mute ? 0f : 1f;
         yield return null;
     }
 }

@@ -9,8 +9,6 @@ public class Gravity_Center_Calculation : MonoBehaviour
     [SerializeField]
     private RectTransform gravityCenter_Marker;
 
-    public Vector2 GravityCenter { get; private set; }
-
     public void Create_GravityCenter(HeatMapClass heatMap)
     {
         Vector2[] points = heatMap.Get_GazePoints();
@@ -25,9 +23,7 @@ public class Gravity_Center_Calculation : MonoBehaviour
         {
             sum += point;
         }
-        GravityCenter = sum / points.Length;
-
         gravityCenter_Marker.gameObject.SetActive(true);
-        gravityCenter_Marker.position = GravityCenter;
+        gravityCenter_Marker.position = sum / points.Length;
     }
 }
