@@ -56,9 +56,8 @@ static class Kit
     /// <summary>プレハブ: シーンにない型紙</summary>
     public static GameObject Prefab(string name, params Type[] comps)
     {
-        var go = Obj("(prefabs)/" + name, comps);
-        go.transform.SetParent(null, false);
-        paths.Remove("(prefabs)/" + name); names.Remove("(prefabs)");
+        var go = new GameObject(name, comps.Any(IsUi) ? new[] { typeof(RectTransform) } : new Type[0]);
+        foreach (var t in comps) if (t != typeof(RectTransform)) Add(go, t);
         Engine.MakePrefab(go);
         return go;
     }
