@@ -98,11 +98,11 @@ static class Kit
                     if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly) continue;
                     object v = f.GetValue(s);
                     if (v is UnityEngine.Object o ? o : v != null && !(v is Array a && a.Length == 0 && f.FieldType.GetElementType() != typeof(string))) continue;
-                    object fill = Fill(f.FieldType, f.Name, s);
+                    object fill = Fill(f.FieldType, f.Name);
                     if (fill != null) f.SetValue(s, fill);
                 }
     }
-    static object Fill(Type type, string name, Component owner)
+    static object Fill(Type type, string name)
     {
         if (type == typeof(AudioClip)) return Clip(name);
         if (type == typeof(Texture2D) || type == typeof(Texture)) return Texture(name);
