@@ -147,7 +147,7 @@ public class Create_Target : MonoBehaviour
                 {
                     GameObject instantiate;
                     // 15 columns by 11 rows gives 165 targets.
-                    instantiate = Instantiate(obj2, new Vector3((i % 15) * 2.4f - 11.2f, (-(i / 15) * 2.31f) + 8.32f, 6), quat);
+                    instantiate = Instantiate(obj2, new Vector3((i % 15) * 1.6f - 11.2f, (-(i / 15) * 1.51f) + 8.32f, 6), quat);
 
                     instantiate.transform.localScale = instantiate.transform.localScale * 1.5f;
 

@@ -222,14 +222,13 @@ public class Exe_awake : MonoBehaviour {
     }
 
     /// <summary>
-    /// Asks the process to exit, waits up to 1.5 seconds, then kills it. Kill runs even after a
-    /// clean exit.
+    /// Asks the process to exit, waits up to 1.5 seconds, then kills it if it has not ended.
     /// </summary>
     void OnApplicationQuit () {
         if (cmdprocess != null) {
             cmdprocess.StandardInput.WriteLine ("exit");
-            cmdprocess.WaitForExit (1500);
-            cmdprocess.Kill ();
+            if (!cmdprocess.WaitForExit (1500))
+                cmdprocess.Kill ();
             cmdprocess.Dispose ();
             cmdprocess = null;
         }

@@ -23,7 +23,7 @@ public class HeatMap : MonoBehaviour
     void Start()
     {
         //使用画像リスト初期化
-        image_Path = Directory.GetFiles(Application.dataPath + "/../YOUR_RECORD/", "*_HM.png");
+        image_Path = Directory.GetFiles(Application.dataPath + "/../YOUR_RECORD/", GazeView.playDate + "_HM.png");
         // The image is later sized to this canvas, and the sprite rectangle uses the same width
         // and height, so the texture must be at least that large.
         canvas_Width = Image_Canvas.GetComponent<RectTransform>().sizeDelta.x;

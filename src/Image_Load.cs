@@ -129,13 +129,12 @@ public class Image_Load: MonoBehaviour {
   public void Image_Change() {
     ++load_num;
 
-    // Loads 1 to 3 and load 5 onward pick randomly. Load 4 uses Image_Num directly, without the
-    // minus 1 that Start applies.
-    if (load_num != 4) {
+    // Loads 1 to 3 and load 5 onward pick randomly. Load 4 picks the chosen image as Start does.
+    if (load_num != 4 || DontDestroyObject.Image_Num == 0) {
       rand = Random.Range(0, file_num);
       path = "file://" + path_array[rand];
     } else if (load_num == 4) {
-      path = "file://" + path_array[Image_Dropdown.Image_Num];
+      path = "file://" + path_array[Image_Dropdown.Image_Num - 1];
     }
 
     www = new WWW(path);

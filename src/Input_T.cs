@@ -36,7 +36,7 @@ public class Input_T : MonoBehaviour
             Time_Canvas.SetActive(false);
             Credit_Image.SetActive(false);
             Btn.SetActive(false);
-            Explain_Image.SetActive(false);
+            Explain_Image.GetComponent<Canvas>().enabled = false;
             // The camera swap only runs when the credit view has the main camera turned off.
             if (MainCamera.activeSelf == false)
             {

@@ -256,7 +256,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                 if (ratio >= 1.7f) //16:9
                 {
                     Game_Manager.Counter = 19 * 11;
-                    Game_Manager.Count_Timer = DontDestroyObject.Stage_1_Time;
+                    Game_Manager.Count_Timer = DontDestroyObject.Stage_2_Time;
                     //Panel_19_11
                     for (int i = 0; i <= 19 * 11 - 1; i++)
                     {
@@ -275,7 +275,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                 else if (ratio <= 1.7f) //16：10
                 {
                     Game_Manager.Counter = 15 * 11;
-                    Game_Manager.Count_Timer = DontDestroyObject.Stage_1_Time;
+                    Game_Manager.Count_Timer = DontDestroyObject.Stage_2_Time;
                     //Panel_15_11
                     for (int i = 0; i <= 15 * 11 - 1; i++)
                     {

@@ -259,6 +259,7 @@ public class Reload : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
     {
         Animation_controller.Animation_flag = true;
         Game_Manager.Reloading = true;
+        Rotate_Gun.Reloading = Rotate_for_AI.Reloading = true;
 
         // Two waits adding up to 2 seconds before ammo returns; Reloading stays true the whole
         // time.
@@ -276,6 +277,7 @@ public class Reload : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
         // component exists.
         Bullet_Set.Shot_Beam_flag = true;
         Game_Manager.Reloading = false;
+        Rotate_Gun.Reloading = Rotate_for_AI.Reloading = false;
 
     }
 

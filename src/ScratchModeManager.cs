@@ -44,9 +44,8 @@ public class ScratchModeManager : MonoBehaviour
     {
         lastTotalTimeKey = "LastTotalTime";
         lastHighValueTimeKey = "LastHighValueTime";
-        // Loaded as int though saved as float, so any fraction is lost.
-        lastTotalTime = SaveGame.Load<int>(lastTotalTimeKey, 0);
-        lastHighValue_Time = SaveGame.Load<int>(lastHighValueTimeKey, 0);
+        lastTotalTime = SaveGame.Load<float>(lastTotalTimeKey, 0);
+        lastHighValue_Time = SaveGame.Load<float>(lastHighValueTimeKey, 0);
         totalTime = 0;
     }
 

@@ -53,9 +53,7 @@ public class Time_Slider : MonoBehaviour
         }
 
 
-        // Setting slider.value inside its own change handler calls this method again. The flags
-        // alternate so the same branch does not repeat back to back.
-        if (_num2 / 5 == 1 && !up_scale)
+        if (_num2 / 5 == 1)
         {            
             slider.value = _num * 10 + 10;
             DontDestroyObject.Stage_1_Time = slider.value;
@@ -70,7 +68,7 @@ public class Time_Slider : MonoBehaviour
             down_scale = false;
         }
 
-        else if (_num2 / 5 == 0 && !down_scale)
+        else if (_num2 / 5 == 0)
         {            
             slider.value = _num * 10;
             DontDestroyObject.Stage_1_Time = slider.value;

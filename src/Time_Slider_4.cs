@@ -51,9 +51,7 @@ public class Time_Slider_4 : MonoBehaviour
         }
 
 
-        // Writing slider.value here triggers this handler again. The flags alternate so the same
-        // branch does not repeat back to back.
-        if (_num2 / 5 == 1 && !up_scale)
+        if (_num2 / 5 == 1)
         {
             slider.value = _num * 10 + 10;
             DontDestroyObject.Stage_4_Time = slider.value;
@@ -68,7 +66,7 @@ public class Time_Slider_4 : MonoBehaviour
             down_scale = false;
         }
 
-        else if (_num2 / 5 == 0 && !down_scale)
+        else if (_num2 / 5 == 0)
         {            
             slider.value = _num * 10;
             DontDestroyObject.Stage_4_Time = slider.value;

@@ -240,9 +240,10 @@ public partial class Title_Manager : MonoBehaviour
         // one, for example 0.
         gazeTraceColor_Dropdown.captionImage.color = color[gazeTraceColor_Dropdown.value];
 
-        // Copied directly because an unchanged slider value fires no listener.
+        // Copied directly because an unchanged slider or dropdown value fires no listener.
         GazeTrace_Time = gazeTraceTime_Slider.value;
         GazeTrace_Width = gazeTraceWidth_Slider.value;
+        GazeTrace_Color = color[gazeTraceColor_Dropdown.value];
         FindObjectOfType<GazeLinkLine_Create>().StateReset_Method();
     }
 

@@ -27,7 +27,6 @@ namespace BayatGames.SaveGameFree
             try
             {
                 if (typeof(T).IsEnum) return (T)Enum.Parse(typeof(T), text);
-                if (typeof(T) == typeof(int) && text.Contains(".")) return (T)(object)(int)double.Parse(text, CultureInfo.InvariantCulture);
                 return (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
             }
             catch (Exception) { return defaultValue; }
