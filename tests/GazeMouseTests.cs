@@ -20,7 +20,7 @@ public class GazeMouseTests
             Assert.Contains(", 0.000) enabled", lines.First(l => l.StartsWith("> Flashing_Text")));
             Assert.Contains("color=RGBA(0.300, 0.300, 0.300, 1.000)", lines.Last(l => l.StartsWith("> Gaze_Btn")));
             Assert.False(game.Running("EyeMoTMouse"));
-            
+            Assert.DoesNotContain("InvalidOperationException", output);
         }
     }
 }

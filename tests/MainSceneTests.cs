@@ -7,14 +7,14 @@ using Xunit;
 /// <summary>MainScene and its result scenes (J17-J25), played from the title.</summary>
 public class MainSceneTests
 {
-    /// <summary>Gaze commands that visit each target of the title grid's 13x7 layout at 16:9.</summary>
+    /// <summary>Gaze commands that visit each target of the first stage's 15x11 grid at 16:10.</summary>
     static IEnumerable<string> GazeOverPanelGrid()
     {
         double t = Math.Tan(Math.PI / 6), d = 16;
-        for (int i = 0; i < 91; i++)
+        for (int i = 0; i < 165; i++)
         {
-            double x = (i % 13) * 2.4 - 14.4, y = -(i / 13) * 2.31 + 8.32;
-            yield return $"mouse {(x / (t * d * 16 / 9) + 1) / 2 * 1920:F0} {(y / (t * d) + 1) / 2 * 1080:F0}";
+            double x = (i % 15) * 1.6 - 11.2, y = -(i / 15) * 1.51 + 8.32;
+            yield return $"mouse {(x / (t * d * 16 / 10) + 1) / 2 * 1920:F0} {(y / (t * d) + 1) / 2 * 1200:F0}";
             yield return "frames 2";
         }
     }
@@ -27,18 +27,19 @@ public class MainSceneTests
     {
         using (var game = new Game())
         {
-            string output = game.Play("", Commands("frames 3", "click Canvas/TargetBtn/Balloon_Btn", "click Canvas/Gun_Type/None_Btn",
+            string output = game.Play("-screen-width 1920 -screen-height 1200", Commands("frames 3", "click Canvas/TargetBtn/Balloon_Btn", "click Canvas/Gun_Type/None_Btn",
                 "click Canvas/BulletBtn/Infinity_Btn", "key 2", "frames 3", "show Canvas/Timer", "wait 6", GazeOverPanelGrid(), "frames 5",
                 "show Canvas/Counts_txt", "show Canvas/Finish_txt", "show Canvas/Next_Btn",
-                "key n", "frames 5", "show Canvas/Counts_txt", "wait 6", "show Canvas/Stage_txt",
+                "key n", "frames 5", "show Canvas/Counts_txt", "show Canvas/Timer", "wait 6", "show Canvas/Stage_txt",
                 "key e", "frames 3", "show Canvas/Finish_txt", "click Canvas/Result_Btn", "wait 3", "scene",
                 "wait 7", "show Canvas/Result_txt", "show Canvas/Comment_txt", "quit"));
-            Assert.Contains("text=\"40.0s\"", Game.Shown(output, "Timer"));
+            Assert.Contains("text=\"40.0s\"", Game.ShownAll(output, "Timer")[0]);
+            Assert.Contains("text=\"50.0s\"", Game.ShownAll(output, "Timer")[1]);
             string[] counts = Game.ShownAll(output, "Counts_txt");
-            Assert.Contains(" 91 / 91\"", counts[0]);
+            Assert.Contains(" 165 / 165\"", counts[0]);
             Assert.Matches("text=\"\\w+!\"", Game.ShownAll(output, "Finish_txt")[0]);
             Assert.Contains("active=True", Game.Shown(output, "Next_Btn"));
-            Assert.Contains(" 0 / 209\"", counts[1]);
+            Assert.Contains(" 0 / 165\"", counts[1]);
             Assert.Contains("text=\"2/ 5\"", Game.Shown(output, "Stage_txt"));
             Assert.Contains("text=\"Finish!\"", Game.ShownAll(output, "Finish_txt")[1]);
             Assert.Contains("> scene Panel_Mode_ResultScene", output);
@@ -77,7 +78,7 @@ public class MainSceneTests
         using (var game = new Game())
         {
             string output = game.Play("", "frames 3", "key 2", "frames 3", "wait 11", "show Canvas/Button", "show Canvas/Canvas", "show Canvas/Reload_Image",
-                "show Canvas/Beam_Gauge", "hover Canvas/Button", "wait 0.6", "wait 2.5", "show Canvas/Beam_Gauge", "show Canvas/Reload_Image", "quit");
+                "show Canvas/Beam_Gauge", "hover Canvas/Button", "wait 0.6", "show Lazer_Gun/Body/Safety", "wait 2.5", "show Canvas/Beam_Gauge", "show Canvas/Reload_Image", "quit");
             Assert.Contains("enabled=True", Game.ShownAll(output, "Button")[0]);
             Assert.Contains("active=True", Game.Shown(output, "Canvas"));
             Assert.Contains("active=True", Game.ShownAll(output, "Reload_Image")[0]);
@@ -85,6 +86,7 @@ public class MainSceneTests
             Assert.Contains("value=0 ", gauge[0]);
             Assert.Matches("value=4\\.", gauge[1]);
             Assert.Contains("active=False", Game.ShownAll(output, "Reload_Image")[1]);
+            Assert.Contains("local=(0.00, 0.00, -0.08)", Game.Shown(output, "Safety"));
         }
     }
 
@@ -93,14 +95,19 @@ public class MainSceneTests
     {
         using (var game = new Game())
         {
+            // 前の回の小さな記録がいくつも残っていても、この回のヒートマップを見せる
+            Directory.CreateDirectory(game.Path_("YOUR_RECORD"));
+            for (int i = 1; i <= 3; i++)
+                using (var old = new System.Drawing.Bitmap(8, 8)) old.Save(game.Path_($"YOUR_RECORD/2020010{i}_000000_HM.png"));
             string output = game.Play("", "frames 3", "key 3", "frames 3", "mouse 960 540", "wait 8", "key e", "frames 3",
-                "click Canvas/Result_Btn", "wait 3", "wait 0.5", "show Canvas/Score", "wait 3", "show Canvas/Score",
+                "click Canvas/Result_Btn", "wait 3", "wait 0.5", "show Canvas/Score", "show HeatMap_Canvas/HeatMap_Image", "wait 3", "show Canvas/Score",
                 "hover Canvas/Rst_btn", "wait 1.2", "scene", "quit");
             string[] score = Game.ShownAll(output, "Score");
             Assert.Contains("active=False", score[0]);
             Assert.Contains("active=True", score[1]);
             Assert.Contains("> scene MainScene", output);
             Assert.NotEqual("0", game.Saved("HIGH SCORE"));
+            Assert.Contains("sprite=1920x1080", Game.Shown(output, "HeatMap_Image"));
         }
     }
 

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The rules of the game's own classes that the jobs rest on, run in this process on the engine
-/// stand-in with a fresh data folder.
+/// The rules of the game's own classes, and of the scripts, that the jobs rest on, run in this
+/// process on the engine stand-in with a fresh data folder.
 /// </summary>
 public class OwnClassesTests : IDisposable
 {
@@ -114,5 +114,21 @@ public class OwnClassesTests : IDisposable
             .SetValue(centre, marker.GetComponent<RectTransform>());
         centre.Create_GravityCenter(new HeatMapClass(csv, "", ""));
         Assert.Equal(new Vector3(300, 200, 0), marker.transform.position);
+    }
+
+    [Fact]
+    public void TheFifthStageShowsTheChosenBackground()
+    {
+        string pictures = Path.Combine(folder, "YOUR_RESOURCES");
+        Directory.CreateDirectory(pictures);
+        foreach (var name in new[] { "a.png", "b.png" })
+            using (var picture = new Bitmap(16, 9)) picture.Save(Path.Combine(pictures, name));
+        new GameObject("Image", typeof(RectTransform), typeof(UnityEngine.UI.Image)).transform.SetParent(new GameObject("Image_Canvas").transform);
+        Image_Dropdown.Image_Num = DontDestroyObject.Image_Num = 1;
+        var load = new GameObject("Game_manager", typeof(Image_Load)).GetComponent<Image_Load>();
+        Frames(1);
+        string chosen = GazeView.UseImageName_str;
+        for (int stage = 2; stage <= 5; stage++) load.Image_Change();
+        Assert.Equal(chosen, GazeView.UseImageName_str);
     }
 }

@@ -25,7 +25,9 @@ public class ScratchAndAsteroidTests
             var commands = new List<string> { "frames 3", "key 0", "frames 3", "show Canvas/Mode_txt", "slider Canvas/BrushSizeSlider 3", "wait 5" };
             commands.AddRange(RubTheWholeScreen());
             commands.AddRange(new[] { "frames 5", "show Canvas/PixelCountSlider/Label", "show Canvas/TotalTime_txt", "show Canvas/Times/Time_10",
-                "show Canvas/Times/Time_Full", "show Canvas/Title_btn", "wait 30", "show HeatMap_Canvas/HeatMap_Image", "quit" });
+                "show Canvas/Times/Time_Full", "show Canvas/Title_btn", "show Canvas/TimeDifference_txt", "wait 30", "show HeatMap_Canvas/HeatMap_Image", "quit" });
+            Directory.CreateDirectory(game.Path_("PersistentData"));
+            File.WriteAllText(game.Path_("PersistentData/LastTotalTime"), "0.5");
             string output = game.Play("", commands.ToArray());
             Assert.Contains("text=\"順番(2)\"", Game.Shown(output, "Mode_txt"));
             Assert.Contains("text=\"100%\"", Game.Shown(output, "Label"));
@@ -33,6 +35,8 @@ public class ScratchAndAsteroidTests
             Assert.Matches("text=\"[0-9]+\\.[0-9]s\"", total);
             Assert.Matches("text=\"[0-9]+\\.[0-9]s\"", Game.Shown(output, "Time_10"));
             Assert.Contains(total.Substring(total.IndexOf("text=")), Game.Shown(output, "Time_Full"));
+            float seconds = float.Parse(total.Substring(total.IndexOf("text=") + 6).Split('s')[0]);
+            Assert.Contains($"text=\"+{seconds - 0.5f:N1}s!\"", Game.Shown(output, "TimeDifference_txt"));
             Assert.Contains("active=True", Game.Shown(output, "Title_btn"));
             Assert.Contains("active=True", Game.Shown(output, "HeatMap_Image"));
             Assert.True(float.Parse(game.Saved("LastTotalTime")) > 5);

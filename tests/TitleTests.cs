@@ -105,14 +105,15 @@ public class TitleTests
         {
             const string row = "Time_Option_Canvas/Stage_1_Row/";
             string output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Game_Panel/Time_Option_Btn", "frames 2",
-                "click " + row + "Up_Btn", "frames 2", "show " + row + "Stage_1_Time", "show " + row + "Slider",
+                "click " + row + "Up_Btn", "frames 2", "show " + row + "Stage_1_Time", "show " + row + "Slider", "slider " + row + "Slider 43", "frames 2", "show " + row + "Stage_1_Time",
                 "click " + row + "Down_Btn", "frames 2", "click " + row + "Down_Btn", "frames 2", "click " + row + "Down_Btn", "frames 2",
-                "click " + row + "Down_Btn", "frames 2", "click " + row + "Down_Btn", "frames 2", "show " + row + "Stage_1_Time", "show " + row + "Down_Btn",
+                "click " + row + "Down_Btn", "frames 2", "show " + row + "Stage_1_Time", "show " + row + "Down_Btn",
                 "toggle Time_Option_Canvas/Stage_2_Row/Infinity on", "show Time_Option_Canvas/Stage_2_Row/Stage_2_Time", "quit");
             string[] texts = Game.ShownAll(output, "Stage_1_Time");
             Assert.Contains("text=\"50.0s\"", texts[0]);
             Assert.Contains("value=50", Game.Shown(output, "Slider"));
-            Assert.Contains("text=\"∞\"", texts[1]);
+            Assert.Contains("text=\"40.0s\"", texts[1]);
+            Assert.Contains("text=\"∞\"", texts[2]);
             Assert.Contains("color=RGBA(1.000, 1.000, 1.000, 0.000)", Game.Shown(output, "Down_Btn"));
             Assert.Contains("text=\"∞\"", Game.Shown(output, "Stage_2_Time"));
             Assert.Equal("10", game.Saved("Stage_1"));
@@ -145,7 +146,7 @@ public class TitleTests
             const string gz = "Option_Canvas/GazeTrace_Panel/";
             string output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Tabs/GazeTrace_Tab", "click " + gz + "GazeTraceEnable_Btn", "slider " + gz + "GazeTraceTime_Slider 7",
                 "click " + gz + "GazeTraceWidth_Up", "dropdown " + gz + "GazeTraceColor_Dropdown 6", "mouse 100 100", "frames 5", "mouse 200 300", "frames 5",
-                "show GazeLinkLine", "show " + gz + "GazeTraceTime_Text", "quit");
+                "show GazeLinkLine", "show " + gz + "GazeTraceTime_Text", "dropdown " + gz + "GazeTraceColor_Dropdown 0", "quit");
             string line = Game.Shown(output, "GazeLinkLine");
             Assert.Contains("line=True points=10", line);
             Assert.Contains("lineColor=RGBA(0.000, 0.000, 1.000, 1.000)", line);
@@ -154,12 +155,13 @@ public class TitleTests
             Assert.Equal("1", xml.Element("GazeTraceEnable").Value);
             Assert.Equal("7", xml.Element("GazeTraceTime").Value);
             Assert.Equal("6", xml.Element("GazeTraceWidth").Value);
-            Assert.Equal("6", xml.Element("GazeTraceColor").Value);
+            Assert.Equal("0", xml.Element("GazeTraceColor").Value);
 
-            output = game.Play("", "frames 3", "show " + gz + "GazeTraceEnable_Slider", "show " + gz + "GazeTraceWidth_Slider", "key g", "frames 2", "show GazeLinkLine", "quit");
+            output = game.Play("", "frames 3", "show " + gz + "GazeTraceEnable_Slider", "show " + gz + "GazeTraceWidth_Slider", "show GazeLinkLine", "key g", "frames 2", "show GazeLinkLine", "quit");
             Assert.Contains("value=1", Game.Shown(output, "GazeTraceEnable_Slider"));
             Assert.Contains("value=6", Game.Shown(output, "GazeTraceWidth_Slider"));
-            Assert.Contains("line=False", Game.Shown(output, "GazeLinkLine"));
+            Assert.Contains("lineColor=RGBA(0.000, 0.000, 0.000, 1.000)", Game.ShownAll(output, "GazeLinkLine")[0]);
+            Assert.Contains("line=False", Game.ShownAll(output, "GazeLinkLine")[1]);
         }
     }
 
@@ -185,7 +187,7 @@ public class TitleTests
                 "click Option_Canvas/Tabs/GazeTrace_Tab", "show Option_Canvas/GazeTrace_Panel", "show Option_Canvas/Game_Panel",
                 "click Option_Canvas/Back_Btn", "show Option_Canvas", "show Canvas",
                 "click Canvas/Credit_Btn", "show CreditCamera", "show MainCamera", "click CreditCanvas/Back_Btn", "show CreditCamera",
-                "key p", "show Explain_Image", "show Shortcut_Canvas", "key t", "show Explain_Image", "key e", "scene");
+                "key p", "show Explain_Image", "show Shortcut_Canvas", "key t", "show Explain_Image", "key p", "show Explain_Image", "key e", "scene");
             string[] option = Game.ShownAll(output, "Option_Canvas");
             Assert.Contains("canvas=True", option[0]);
             Assert.Contains("active=False", Game.ShownAll(output, "Canvas")[0]);
@@ -198,7 +200,8 @@ public class TitleTests
             Assert.Contains("active=False", Game.ShownAll(output, "CreditCamera")[1]);
             Assert.Contains("canvas=True", Game.ShownAll(output, "Explain_Image")[0]);
             Assert.Contains("canvas=True", Game.Shown(output, "Shortcut_Canvas"));
-            Assert.Contains("active=False", Game.ShownAll(output, "Explain_Image")[1]);
+            Assert.Contains("canvas=False", Game.ShownAll(output, "Explain_Image")[1]);
+            Assert.Contains("active=True canvas=True", Game.ShownAll(output, "Explain_Image")[2]);
             Assert.DoesNotContain("> scene", output);
         }
     }
