@@ -109,8 +109,9 @@ static partial class Scenes
         var controller = Prefab("Gazemouse_Controller");
         var checker = Get<DontDestroy_Checker>("DontDestroy_Checker");
         checker.Exe_Awaker = awaker; checker.Gazemouse_Controller = controller;
-        Obj("Capture", typeof(AudioSource), typeof(Capture)).GetComponent<Capture>().Set("shutter_Image", Get<Image>("Capture_Canvas/Shutter_Image"));
-        Get<Image>("Capture_Canvas/Shutter_Image").enabled = false;
+        // シャッターの画面は Capture の下に置き、Capture とともにシーンをまたいで残る
+        Obj("Capture", typeof(AudioSource), typeof(Capture)).GetComponent<Capture>().Set("shutter_Image", Get<Image>("Capture/Capture_Canvas/Shutter_Image"));
+        Get<Image>("Capture/Capture_Canvas/Shutter_Image").enabled = false;
         Obj("SettingRepository", typeof(SettingRepository));
         Obj("Cursor_Image", typeof(Cursor_Image));
         Obj("BGM", typeof(AudioSource), typeof(BGM)).GetComponent<AudioSource>().loop = true;
@@ -253,6 +254,7 @@ static partial class Scenes
             Click(stage + "Up_Btn", () => typeof(Time_Change_Btn).GetMethod("Stage_" + n + "_Up").Invoke(up.GetComponent<Time_Change_Btn>(), null));
             var inf = Obj(stage + "Infinity", typeof(Toggle), typeof(Infinity_Switch)).GetComponent<Infinity_Switch>();
             inf.Time_Text_Manager = texts.gameObject;
+            Get<Toggle>(stage + "Infinity").isOn = false;
             Get<Toggle>(stage + "Infinity").onValueChanged.AddListener(on => typeof(Infinity_Switch).GetMethod("Stage_" + n + "_Switch").Invoke(inf, null));
         }
         foreach (var c in changers)

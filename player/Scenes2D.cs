@@ -52,6 +52,7 @@ static partial class Scenes
         Obj("Canvas/BrushSizeSlider/NumberOfBrushSize_txt", typeof(Text));
         brush.GetComponent<Slider>().onValueChanged.AddListener(f => brush.GetComponent<BrushSizeSlider>().ValueChanged());
         var smoothing = Obj("Canvas/AntiAliasingToggle", typeof(Toggle), typeof(AntiAliasingToggle));
+        smoothing.GetComponent<Toggle>().isOn = ScratchModeManager.antiAliasing;
         smoothing.GetComponent<Toggle>().onValueChanged.AddListener(on => smoothing.GetComponent<AntiAliasingToggle>().ValueChanged());
         var heat = Obj("Canvas/HeatMapToggle", typeof(Toggle), typeof(HeatMapToggle));
         heat.GetComponent<Toggle>().onValueChanged.AddListener(on => heat.GetComponent<HeatMapToggle>().ToggleChanged());

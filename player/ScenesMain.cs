@@ -17,7 +17,7 @@ static partial class Scenes
         // 照準: 視線の先 (AIM_Point) と、その奥
         var aim = Obj("AIM_Point", typeof(AIM));
         Obj("Back_AIM", typeof(Back_AIM));
-        Obj("MouseTgt", typeof(MouseTgt));
+        Obj("MouseTgt", typeof(MouseTgt)).transform.position = camera.transform.position;
 
         // ゲームの進行
         // Create_Target の Start が的の数と時間を決めてから Game_Manager の Start が読む
@@ -26,6 +26,7 @@ static partial class Scenes
         gm.Set("key_StageName", new[] { "STAGE_1", "STAGE_2", "STAGE_3", "STAGE_4", "STAGE_5" });
         gm.SE = Obj("Game_manager/SE", typeof(AudioSource)).GetComponent<AudioSource>();
         gm.Key_Setting_Btn = Obj("Canvas/Key_Setting_Btn", typeof(Image), typeof(Button), typeof(Key_Setting_Btn));
+        Click("Canvas/Key_Setting_Btn", gm.Key_Setting_Btn.GetComponent<Key_Setting_Btn>().Click);
         Obj("Key_Setting_Canvas", typeof(Canvas));
         Obj("Create_Floor", typeof(Create_Floor));
         // 床は段ごとの薄い板、壁は列のあいだの薄い仕切り
@@ -35,6 +36,11 @@ static partial class Scenes
         wall.GetComponent<BoxCollider>().size = new Vector3(0.02f, 20, 0.1f);
         Obj("Create_Floor").GetComponent<Create_Floor>().Floor = floor;
         Obj("Create_Floor").GetComponent<Create_Floor>().Wall = wall;
+        // 的の奥の壁 (当たったコインを遅くする) と、その下の地面 (落ちてきたコインを消す)
+        Obj("Back_Wall", typeof(BoxCollider)).Tag("Back_Wall").transform.position = new Vector3(0, 0, 14);
+        Get<BoxCollider>("Back_Wall").size = new Vector3(80, 60, 4);
+        Obj("Ground", typeof(BoxCollider)).Tag("Floor").transform.position = new Vector3(0, -12, 20);
+        Get<BoxCollider>("Ground").size = new Vector3(120, 2, 120);
         Obj("Explain_ShortCutKey", typeof(Explain_ShortCutKey)).GetComponent<Explain_ShortCutKey>().Set("Explain_Image", Get<Canvas>("Explain_Image"));
         Get<Canvas>("Explain_Image").enabled = false;
         Obj("GazeLinkLine", typeof(LineRenderer), typeof(GazeLinkLine_Create));
@@ -71,7 +77,7 @@ static partial class Scenes
         next.S_Balloon = Balloon("S_TargetBalloon"); next.SS_Balloon = create.S_BalloonTarget;
 
         // リロードのボタンとゲージ
-        var effect = Prefab("Reload_Effect", typeof(ParticleSystem), typeof(AutoDestroy));
+        var effect = Prefab("Reload_Effect", typeof(ParticleSystem), typeof(Destroy_Gameobject));
         var reloads = new Reload[4];
         for (int i = 0; i < 4; i++)
         {
@@ -86,13 +92,21 @@ static partial class Scenes
 
         Range("Canvas/Beam_Gauge", 0, 5);
 
-        // 4 人のプレイヤー: 銃、キャラクター 2 人、もう 1 人。なしのときは RayShot の Ray
+        // 4 人のプレイヤー: 銃、キャラクター 2 人、もう 1 人。なしのときは視線の向きの RayShot の Ray
         Player("Lazer_Gun", typeof(Rotate_Gun), aim.transform);
         Player("Ai_Chan", typeof(Rotate_for_AI), aim.transform);
         Player("NojaOji", typeof(Rotate_for_AI), aim.transform);
         Player("Kagamine_Ren", typeof(Rotate_for_AI), aim.transform);
-        var ray = Obj("RayShot", typeof(RayShot), typeof(ParticleSystem), typeof(Play_Particle)).Tag("Bullet");
-        ray.GetComponent<RayShot>().Set("main_Camera", camera).Set("slider", Get<Slider>("Canvas/Beam_Gauge")).Set("Explosion_Effect", Prefab("Ray_Explosion", typeof(AutoDestroy)));
+        var ray = Obj("MouseTgt/RayShot", typeof(RayShot), typeof(ParticleSystem), typeof(Play_Particle)).Tag("Bullet");
+        // 爆発: 粒子が終わると消える
+        var explosion = Prefab("Ray_Explosion", typeof(ParticleSystem), typeof(ExplosionController));
+        var burst = explosion.GetComponent<ParticleSystem>();
+        burst.playOnAwake = true;
+        var main = burst.main;
+        main.loop = false;
+        main.duration = 1;
+        explosion.GetComponent<ExplosionController>().Set("particleSystems", new[] { burst });
+        ray.GetComponent<RayShot>().Set("main_Camera", camera).Set("slider", Get<Slider>("Canvas/Beam_Gauge")).Set("Explosion_Effect", explosion);
         foreach (var r in reloads)
         {
             r.Lazer_Gun_Boss = Obj("Lazer_Gun"); r.Ai_Chan_Boss = Obj("Ai_Chan"); r.Noja_Boss = Obj("NojaOji"); r.None_Boss = Obj("Kagamine_Ren");
@@ -109,11 +123,17 @@ static partial class Scenes
     {
         // ビームは銃口 (ルート) の BeamParam を見る
         var root = Obj(name, typeof(Move_Position), typeof(Bullet_Set), typeof(BeamParam), typeof(AudioSource), typeof(LookAtAIM));
-        root.transform.position = new Vector3(0, -6, -2);
-        var body = Obj(name + "/Body", rotate, typeof(Animator), typeof(Animation), typeof(Animation_controller), typeof(HeadLookController), typeof(FaceExpression), typeof(Facial_Update), typeof(Recoil_Motion));
+        // カメラのそばの下: 銃口から照準へのビームが、見ている的に当たる
+        root.transform.position = new Vector3(0, -3, -6);
+        var body = Obj(name + "/Body", rotate, typeof(Animator), typeof(Animation), typeof(Animation_controller), typeof(HeadLookController), typeof(Recoil_Motion));
+        // 表情はキャラクターだけ
+        if (rotate == typeof(Rotate_for_AI)) Obj(name + "/Body", typeof(FaceExpression), typeof(Facial_Update));
         body.GetComponent(rotate).Set("AIM", aim).Set("Reload", Obj(name + "/Body/Safety"));
         body.GetComponent<Animation_controller>().This_Object = body;
         Obj(name + "/Body/Hair", typeof(Yuremono.YureManager), typeof(Yuremono.YureWind));
+        // 髪の骨 1 本と、その先
+        Obj(name + "/Body/Hair/Bone/Tip").transform.localPosition = new Vector3(0, -0.3f, 0);
+        Get<Yuremono.YureBone>(name + "/Body/Hair/Bone").child = Obj(name + "/Body/Hair/Bone/Tip").transform;
         root.GetComponent<LookAtAIM>().Set("AIMPos", aim);
         var set = root.GetComponent<Bullet_Set>();
         set.slider = Get<Slider>("Canvas/Beam_Gauge");
@@ -126,7 +146,7 @@ static partial class Scenes
         var beam = Prefab(name, typeof(BeamParam), typeof(ParticleSystem), typeof(Play_Particle)).Tag("Bullet");
         beam.GetComponent<BeamParam>().bGero = true;
         beam.Child("Line", typeof(LineRenderer), typeof(BeamLine), typeof(GetColor_BeamLine), typeof(ShotParticle_Scale));
-        beam.Child("Flash", typeof(SpriteRenderer), typeof(Light), typeof(Flash), typeof(GetColor_Flash));
+        beam.Child("Flash", typeof(SpriteRenderer), typeof(Light), typeof(Flash), typeof(GetColor_Flash), typeof(RandomRotate));
         beam.Child("Particle", typeof(ParticleSystem), typeof(GetColor_Particle));
         return beam;
     }

@@ -10,6 +10,12 @@ public class BeamParam : MonoBehaviour
     public bool bEnd;
     public bool bGero;
 
+    // 終わったビームは消える
+    void Update()
+    {
+        if (bEnd) Destroy(gameObject);
+    }
+
     public void SetBeamParam(BeamParam param)
     {
         BeamColor = param.BeamColor;
