@@ -84,6 +84,7 @@ static class Program
             case "toggle": LastWord(rest, out var tp, out var tv); Find(tp).GetComponent<Toggle>().isOn = tv == "on"; return "toggle " + rest;
             case "show": return Show(Find(rest));
             case "scene": return "scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+            case "cursor": return "cursor visible=" + Cursor.visible;
             case "quit": Application.Quit(); return "quit";
             default: return "unknown command " + w[0];
         }
@@ -110,7 +111,7 @@ static class Program
         if (g.GetComponent<Canvas>() is Canvas cv) s += " canvas=" + cv.enabled;
         if (g.GetComponent<LineRenderer>() is LineRenderer lr) s += " line=" + lr.enabled + " points=" + lr.positionCount + " width=" + lr.startWidth + " lineColor=" + lr.startColor;
         if (!(g.transform is RectTransform)) s += " position=" + g.transform.position;
-        if (!(g.transform is RectTransform) && g.transform.localPosition != Vector3.zero) s += $" local=({g.transform.localPosition.x:F2}, {g.transform.localPosition.y:F2}, {g.transform.localPosition.z:F2})";
+        if (!(g.transform is RectTransform) && g.transform.parent != null && g.transform.localPosition != Vector3.zero) s += $" local=({g.transform.localPosition.x:F2}, {g.transform.localPosition.y:F2}, {g.transform.localPosition.z:F2})";
         if (g.GetComponent<Image>()?.sprite is Sprite sp) s += " sprite=" + sp.texture.width + "x" + sp.texture.height;
         if (g.transform.localRotation != Quaternion.identity) s += " rotation=" + g.transform.localEulerAngles;
         if (g.GetComponent<RectTransform>() is RectTransform rt) s += " size=" + rt.sizeDelta;
