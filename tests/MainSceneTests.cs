@@ -48,11 +48,15 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J17_CoinsFallUnderTheGunsBeam()
+    public void J17_TheGazedCoinFallsUnderTheGunsBeamOrTheRayAndGoes()
     {
         using (var game = new Game())
         {
-            string output = game.Play("", "frames 3", "key 2", "frames 3", "mouse 960 540", "wait 7", "show Canvas/Counts_txt", "quit");
+            // 左上のコイン (-14.4, 8.32) を見る: 当たって奥の壁で遅くなり、地面で消えると、次のコインが最初に見つかる
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "mouse 118 1026", "wait 9", "show Target(Clone)", "show Canvas/Counts_txt", "quit");
+            Assert.Contains("position=(-12.0, 8.3, 6.0)", Game.Shown(output, "Target(Clone)"));
+            Assert.Contains(" 1 / 91\"", Game.Shown(output, "Counts_txt"));
+            output = game.Play("", "frames 3", "click Canvas/Gun_Type/None_Btn", "key 2", "frames 3", "mouse 960 624", "wait 7", "show Canvas/Counts_txt", "quit");
             Assert.Contains(" 1 / 91\"", Game.Shown(output, "Counts_txt"));
         }
     }
@@ -78,7 +82,7 @@ public class MainSceneTests
         using (var game = new Game())
         {
             string output = game.Play("", "frames 3", "key 2", "frames 3", "wait 11", "show Canvas/Button", "show Canvas/Canvas", "show Canvas/Reload_Image",
-                "show Canvas/Beam_Gauge", "hover Canvas/Button", "wait 0.6", "show Lazer_Gun/Body/Safety", "wait 2.5", "show Canvas/Beam_Gauge", "show Canvas/Reload_Image", "quit");
+                "show Canvas/Beam_Gauge", "hover Canvas/Button", "wait 0.6", "show Lazer_Gun/Body/Safety", "leave Canvas/Button", "wait 2.5", "show Canvas/Beam_Gauge", "show Canvas/Reload_Image", "show Reload_Effect(Clone)", "wait 0.5", "show Reload_Effect(Clone)", "quit");
             Assert.Contains("enabled=True", Game.ShownAll(output, "Button")[0]);
             Assert.Contains("active=True", Game.Shown(output, "Canvas"));
             Assert.Contains("active=True", Game.ShownAll(output, "Reload_Image")[0]);
@@ -87,6 +91,8 @@ public class MainSceneTests
             Assert.Matches("value=4\\.", gauge[1]);
             Assert.Contains("active=False", Game.ShownAll(output, "Reload_Image")[1]);
             Assert.Contains("local=(0.00, 0.00, -0.08)", Game.Shown(output, "Safety"));
+            Assert.Contains("Reload_Effect(Clone) active=True", output);
+            Assert.Contains("> error: no object Reload_Effect(Clone)", output);
         }
     }
 
@@ -137,9 +143,11 @@ public class MainSceneTests
     {
         using (var game = new Game())
         {
-            string output = game.Play("", "frames 3", "key 2", "frames 3", "key q", "show Canvas/Key_Setting_Btn", "key d", "frames 1",
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "click Canvas/Key_Setting_Btn", "show Key_Setting_Canvas", "key m", "cursor", "key q", "show Canvas/Key_Setting_Btn", "key d", "frames 1",
                 "show Canvas/Debug_Back", "show Canvas/Debug_txt", "key b", "show BGM", "show GazeLinkLine", "key g", "show GazeLinkLine",
-                "key c", "wait 0.5", "key p", "show Explain_Image", "key p", "key e", "frames 2", "show Canvas/Finish_txt", "key t", "wait 2", "scene", "quit");
+                "key c", "show Capture/Capture_Canvas/Shutter_Image", "wait 0.5", "key p", "show Explain_Image", "key p", "key e", "frames 2", "show Canvas/Finish_txt", "key t", "wait 2", "scene", "quit");
+            Assert.Contains("active=True", Game.Shown(output, "Key_Setting_Canvas"));
+            Assert.Contains("> cursor visible=False", output);
             Assert.Contains("active=False", Game.Shown(output, "Key_Setting_Btn"));
             Assert.Contains("active=True", Game.Shown(output, "Debug_Back"));
             Assert.Contains("Drop_Counter: 0", Game.Shown(output, "Debug_txt"));
@@ -148,6 +156,7 @@ public class MainSceneTests
             Assert.Contains("line=False", line[0]);
             Assert.Contains("line=True", line[1]);
             Assert.Single(Directory.GetFiles(game.Path_("YOUR_RECORD/ScreenShot"), "*.png"));
+            Assert.Contains("enabled=True", Game.Shown(output, "Shutter_Image"));
             Assert.Contains("canvas=True", Game.Shown(output, "Explain_Image"));
             Assert.Contains("text=\"Finish!\"", Game.Shown(output, "Finish_txt"));
             Assert.Contains("> scene TitleScene", output);
@@ -162,13 +171,14 @@ public class MainSceneTests
         using (var game = new Game())
         {
             string output = game.Play("", "frames 3", "click Canvas/Gun_Type/Ai_Chan_Btn", "key 2", "frames 3", "show Lazer_Gun", "mouse 960 540", "frames 2", "show AIM_Point",
-                "show Ai_Chan", "mouse 1800 1000", "frames 2", "show AIM_Point", "show Ai_Chan", "wait 6", "quit");
+                "show Ai_Chan", "mouse 1800 1000", "frames 2", "show AIM_Point", "show Ai_Chan", "wait 6", "show Ai_Chan/Body/Hair/Bone", "quit");
             Assert.Contains("active=False", Game.Shown(output, "Lazer_Gun"));
             string[] aim = Game.ShownAll(output, "AIM_Point"), body = Game.ShownAll(output, "Ai_Chan");
             Assert.Contains("position=(0.0, 0.0, 7.5)", aim[0]);
             Assert.Matches("position=\\(15\\.[0-9], 8\\.[0-9], 7\\.5\\)", aim[1]);
             Assert.NotEqual(body[0].Substring(body[0].IndexOf("rotation=")), body[1].Substring(body[1].IndexOf("rotation=")));
             Assert.Contains("Shot. :", output);
+            Assert.Contains("rotation=", Game.Shown(output, "Bone"));
         }
     }
 
@@ -177,12 +187,18 @@ public class MainSceneTests
     {
         using (var game = new Game())
         {
-            string output = game.Play("", "frames 3", "key 2", "frames 3", "mouse 960 540", "wait 5.2", "show Lazer_Gun", "show Lazer_Gun_Wave(Clone)",
-                "show Lazer_Gun/Lazer_Gun_Beam(Clone)/Line", "wait 3", "show Lazer_Gun_Wave(Clone)", "quit");
-            Assert.Contains("Lazer_Gun_Beam(Clone)", Game.Shown(output, "Lazer_Gun"));
+            string output = game.Play("", "frames 3", "key 2", "frames 3", "mouse 960 540", "wait 4.95", "show Lazer_Gun/Lazer_Gun_Beam(Clone)/Flash", "wait 0.25", "show Lazer_Gun", "show Lazer_Gun_Wave(Clone)",
+                "show Lazer_Gun/Lazer_Gun_Beam(Clone)/Line", "wait 3", "show Lazer_Gun_Wave(Clone)", "wait 3", "show Lazer_Gun", "quit");
+            Assert.Contains("rotation=(0.0, 0.0, ", Game.Shown(output, "Flash"));
+            string[] gun = Game.ShownAll(output, "Lazer_Gun");
+            Assert.Contains("Lazer_Gun_Beam(Clone)", gun[0]);
+            Assert.DoesNotContain("Lazer_Gun_Beam(Clone)", gun[1]);
             Assert.Contains("Lazer_Gun_Wave(Clone) active=True", output);
             Assert.Contains("line=True points=2", Game.Shown(output, "Line"));
             Assert.Contains("> error: no object Lazer_Gun_Wave(Clone)", output);
+            output = game.Play("", "frames 3", "click Canvas/Gun_Type/None_Btn", "key 2", "frames 3", "mouse 960 624", "wait 5.2", "show Ray_Explosion(Clone)", "wait 1.1", "show Ray_Explosion(Clone)", "quit");
+            Assert.Contains("Ray_Explosion(Clone) active=True", output);
+            Assert.Contains("> error: no object Ray_Explosion(Clone)", output);
         }
     }
 

@@ -22,7 +22,7 @@ public class ScratchAndAsteroidTests
     {
         using (var game = new Game())
         {
-            var commands = new List<string> { "frames 3", "key 0", "frames 3", "show Canvas/Mode_txt", "slider Canvas/BrushSizeSlider 3", "wait 5" };
+            var commands = new List<string> { "frames 3", "key 0", "frames 3", "show Canvas/Mode_txt", "show Canvas/AntiAliasingToggle", "slider Canvas/BrushSizeSlider 3", "wait 5" };
             commands.AddRange(RubTheWholeScreen());
             commands.AddRange(new[] { "frames 5", "show Canvas/PixelCountSlider/Label", "show Canvas/TotalTime_txt", "show Canvas/Times/Time_10",
                 "show Canvas/Times/Time_Full", "show Canvas/Title_btn", "show Canvas/TimeDifference_txt", "wait 30", "show HeatMap_Canvas/HeatMap_Image", "quit" });
@@ -30,6 +30,7 @@ public class ScratchAndAsteroidTests
             File.WriteAllText(game.Path_("PersistentData/LastTotalTime"), "0.5");
             string output = game.Play("", commands.ToArray());
             Assert.Contains("text=\"順番(2)\"", Game.Shown(output, "Mode_txt"));
+            Assert.Contains("value=off", Game.Shown(output, "AntiAliasingToggle"));
             Assert.Contains("text=\"100%\"", Game.Shown(output, "Label"));
             string total = Game.Shown(output, "TotalTime_txt");
             Assert.Matches("text=\"[0-9]+\\.[0-9]s\"", total);

@@ -119,6 +119,8 @@ public class TitleTests
             Assert.Equal("10", game.Saved("Stage_1"));
             Assert.Equal("1", game.Saved("Infinity_Num_1"));
             Assert.Equal("1", game.Saved("Infinity_Num_2"));
+            output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Game_Panel/Time_Option_Btn", "frames 2", "show Time_Option_Canvas/Stage_2_Row/Stage_2_Time", "quit");
+            Assert.Contains("text=\"∞\"", Game.Shown(output, "Stage_2_Time"));
         }
     }
 
@@ -269,7 +271,7 @@ public class TitleTests
     {
         using (var game = new Game())
         {
-            string output = game.Play("", "frames 3", "key c", "show Capture_Canvas/Shutter_Image", "wait 0.3", "show Capture_Canvas/Shutter_Image", "quit");
+            string output = game.Play("", "frames 3", "key c", "show Capture/Capture_Canvas/Shutter_Image", "wait 0.3", "show Capture/Capture_Canvas/Shutter_Image", "quit");
             string[] shutter = Game.ShownAll(output, "Shutter_Image");
             Assert.Contains("enabled=True", shutter[0]);
             Assert.Contains("enabled=False", shutter[1]);
