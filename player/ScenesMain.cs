@@ -31,9 +31,9 @@ static partial class Scenes
         Obj("Create_Floor", typeof(Create_Floor));
         // 床は段ごとの薄い板、壁は列のあいだの薄い仕切り
         var floor = Prefab("Floor", typeof(BoxCollider)).Tag("Floor");
-        floor.GetComponent<BoxCollider>().size = new Vector3(40, 0.02f, 0.1f);
+        floor.GetComponent<BoxCollider>().size = new Vector3(40, 0.02f, 0.02f);
         var wall = Prefab("Wall", typeof(BoxCollider)).Tag("Wall");
-        wall.GetComponent<BoxCollider>().size = new Vector3(0.02f, 20, 0.1f);
+        wall.GetComponent<BoxCollider>().size = new Vector3(0.02f, 20, 0.02f);
         Obj("Create_Floor").GetComponent<Create_Floor>().Floor = floor;
         Obj("Create_Floor").GetComponent<Create_Floor>().Wall = wall;
         // 的の奥の壁 (当たったコインを遅くする) と、その下の地面 (落ちてきたコインを消す)
