@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Same one-second hover trigger as Scene_Load, but loads 2DModeScene and leaves the mode
-/// untouched.
+/// Same one-second hover trigger as Scene_Load, but sets the mode to 2 (Scratch) and loads
+/// 2DModeScene.
 /// </summary>
 public class ScratchModeBtn : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
@@ -43,6 +43,7 @@ public class ScratchModeBtn : MonoBehaviour, IPointerEnterHandler, IPointerExitH
     public void Load_Scene()
     {
         GetComponent<AudioSource>().PlayOneShot(Select_Se);
+        Mode_Drop_Down.Mode = 2;
         SceneManager.LoadScene("2DModeScene");
     }
 }

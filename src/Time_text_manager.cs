@@ -206,30 +206,40 @@ public class Time_text_manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only resets the label. The infinity flag and the saved data stay as they were.
+    /// Returns the stage to its timed limit: shows the seconds and clears and saves the infinity flag.
     /// </summary>
     public void Stage_1_text_Back()
     {
         Stage_1_txt.text = DontDestroyObject.Stage_1_Time.ToString("N1") + "s";
+        DontDestroyObject.Infinity_Num_1 = 0;
+        SaveGame.Save(DontDestroyObject.Key_Infinity_Num_1, DontDestroyObject.Infinity_Num_1);
     }
 
     public void Stage_2_text_Back()
     {
         Stage_2_txt.text = DontDestroyObject.Stage_2_Time.ToString("N1") + "s";      
+        DontDestroyObject.Infinity_Num_2 = 0;
+        SaveGame.Save(DontDestroyObject.Key_Infinity_Num_2, DontDestroyObject.Infinity_Num_2);
     }
 
     public void Stage_3_text_Back()
     {
         Stage_3_txt.text = DontDestroyObject.Stage_3_Time.ToString("N1") + "s";
+        DontDestroyObject.Infinity_Num_3 = 0;
+        SaveGame.Save(DontDestroyObject.Key_Infinity_Num_3, DontDestroyObject.Infinity_Num_3);
     }
 
     public void Stage_4_text_Back()
     {
         Stage_4_txt.text = DontDestroyObject.Stage_4_Time.ToString("N1") + "s";
+        DontDestroyObject.Infinity_Num_4 = 0;
+        SaveGame.Save(DontDestroyObject.Key_Infinity_Num_4, DontDestroyObject.Infinity_Num_4);
     }
 
     public void Stage_5_text_Back()
     {
         Stage_5_txt.text = DontDestroyObject.Stage_5_Time.ToString("N1") + "s";
+        DontDestroyObject.Infinity_Num_5 = 0;
+        SaveGame.Save(DontDestroyObject.Key_Infinity_Num_5, DontDestroyObject.Infinity_Num_5);
     }
 }

@@ -108,7 +108,8 @@ public class TitleTests
                 "click " + row + "Up_Btn", "frames 2", "show " + row + "Stage_1_Time", "show " + row + "Slider", "slider " + row + "Slider 43", "frames 2", "show " + row + "Stage_1_Time",
                 "click " + row + "Down_Btn", "frames 2", "click " + row + "Down_Btn", "frames 2", "click " + row + "Down_Btn", "frames 2",
                 "click " + row + "Down_Btn", "frames 2", "show " + row + "Stage_1_Time", "show " + row + "Down_Btn",
-                "toggle Time_Option_Canvas/Stage_2_Row/Infinity on", "show Time_Option_Canvas/Stage_2_Row/Stage_2_Time", "quit");
+                "toggle Time_Option_Canvas/Stage_2_Row/Infinity on", "show Time_Option_Canvas/Stage_2_Row/Stage_2_Time",
+                "toggle Time_Option_Canvas/Stage_3_Row/Infinity on", "toggle Time_Option_Canvas/Stage_3_Row/Infinity off", "quit");
             string[] texts = Game.ShownAll(output, "Stage_1_Time");
             Assert.Contains("text=\"50.0s\"", texts[0]);
             Assert.Contains("value=50", Game.Shown(output, "Slider"));
@@ -119,8 +120,11 @@ public class TitleTests
             Assert.Equal("10", game.Saved("Stage_1"));
             Assert.Equal("1", game.Saved("Infinity_Num_1"));
             Assert.Equal("1", game.Saved("Infinity_Num_2"));
-            output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Game_Panel/Time_Option_Btn", "frames 2", "show Time_Option_Canvas/Stage_2_Row/Stage_2_Time", "quit");
+            Assert.Equal("0", game.Saved("Infinity_Num_3"));
+            output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Game_Panel/Time_Option_Btn", "frames 2", "show Time_Option_Canvas/Stage_2_Row/Stage_2_Time",
+                "show Time_Option_Canvas/Stage_3_Row/Stage_3_Time", "quit");
             Assert.Contains("text=\"∞\"", Game.Shown(output, "Stage_2_Time"));
+            Assert.Contains("text=\"60.0s\"", Game.Shown(output, "Stage_3_Time"));
         }
     }
 
@@ -221,6 +225,8 @@ public class TitleTests
             Assert.Contains("> scene TitleScene", output);
             Assert.Contains("> scene MainScene", output);
             Assert.Matches("value=0\\.[45]", Game.Shown(output, "Gauge"));
+            game.Play("", "frames 3", "hover Canvas/Dwell/Scratch_Dwell", "wait 1.1", "frames 3", "click Canvas/Stop_Btn", "frames 5", "quit");
+            Assert.StartsWith("Scratch,", File.ReadAllLines(Directory.GetFiles(game.Path_("YOUR_RECORD"), "*.csv")[0])[2]);
             const string up = "Option_Canvas/GazeTrace_Panel/GazeTraceTime_Up";
             output = game.Play("", "frames 3", "click Canvas/Option_Btn", "click Option_Canvas/Tabs/GazeTrace_Tab", "hover " + up, "wait 1.6", "show Option_Canvas/GazeTrace_Panel/GazeTraceTime_Slider",
                 "wait 1.5", "show Option_Canvas/GazeTrace_Panel/GazeTraceTime_Slider", "leave " + up, "click Option_Canvas/Back_Btn", "hover Canvas/Exit_Dwell", "wait 1.1", "scene");
