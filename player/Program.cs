@@ -15,7 +15,7 @@ static class Program
 
     static int Main(string[] args)
     {
-        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        // The game keeps the machine's culture, as in the engine; the commands' numbers are read with a dot.
         string start = BuildOrder[0];
         int width = 1920, height = 1080;
         for (int i = 0; i < args.Length; i++)
@@ -61,9 +61,9 @@ static class Program
             case "frames": Frames(int.Parse(rest)); return "frames " + rest;
             case "wait":
                 int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
-                Frames((int)Math.Ceiling(float.Parse(rest) * fps - 1e-4)); return "waited " + rest;
+                Frames((int)Math.Ceiling(float.Parse(rest, CultureInfo.InvariantCulture) * fps - 1e-4)); return "waited " + rest;
             case "key": Input.PressKey(Input.Parse(rest)); Frames(2); return "key " + rest;
-            case "mouse": Input.SetMouse(float.Parse(a[0]), float.Parse(a[1])); return "mouse " + rest;
+            case "mouse": Input.SetMouse(float.Parse(a[0], CultureInfo.InvariantCulture), float.Parse(a[1], CultureInfo.InvariantCulture)); return "mouse " + rest;
             case "hover":
                 foreach (var h in Find(rest).GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(new PointerEventData());
                 return "hover " + rest;
@@ -75,7 +75,7 @@ static class Program
                 if (!target.activeInHierarchy) return "inactive " + rest;
                 foreach (var h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData());
                 return "click " + rest;
-            case "slider": LastWord(rest, out var sp, out var sv); Find(sp).GetComponent<Slider>().value = float.Parse(sv); return "slider " + rest;
+            case "slider": LastWord(rest, out var sp, out var sv); Find(sp).GetComponent<Slider>().value = float.Parse(sv, CultureInfo.InvariantCulture); return "slider " + rest;
             case "dropdown":
                 LastWord(rest, out var dp, out var dv);
                 var go = Find(dp);

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Splits the screen into a 5 by 3 grid and colours each cell by the share of total gaze time spent
@@ -78,8 +79,8 @@ public class AOI_DomainService : MonoBehaviour
                     var split = logline.Split(',');
                     // Column 0 is a running timestamp; each sample stores the time since the
                     // previous one, e.g. 0.5, 0.8, 1.2 give 0.5, 0.3, 0.4.
-                    float delta_T = float.Parse(split[0]) - delta_T_old;
-                    Vector2 gaze_Point = new Vector2(float.Parse(split[1]), float.Parse(split[2]));
+                    float delta_T = float.Parse(split[0], CultureInfo.InvariantCulture) - delta_T_old;
+                    Vector2 gaze_Point = new Vector2(float.Parse(split[1], CultureInfo.InvariantCulture), float.Parse(split[2], CultureInfo.InvariantCulture));
                     listGazeDate.Add(new GazeDate(delta_T, gaze_Point));
                     // delta_T_old ends equal to the last timestamp, so the next difference is
                     // taken against it.

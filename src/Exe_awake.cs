@@ -8,6 +8,7 @@ using System;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
 using System.Runtime.InteropServices;
+using System.Globalization;
 
 /// <summary>
 /// Owns the external gaze-mouse process for the whole session: starts it once, sends it on/off
@@ -33,6 +34,8 @@ public class Exe_awake : MonoBehaviour {
     private List<Button> eye_button;
 
     public static float Eyes_X, Eyes_Y;
+    // Screen can be read on the main thread only, so its height is kept here for OutputHandler.
+    static int screen_height;
     protected delegate bool EnumThreadDelegate (IntPtr hWnd, IntPtr lParam);
     [DllImport ("user32.dll")] private static extern bool EnumThreadWindows (int dwThreadId, EnumThreadDelegate lpfn, IntPtr lParam);
     [DllImport ("Kernel32.dll")] private static extern int GetCurrentThreadId ();
@@ -125,6 +128,7 @@ public class Exe_awake : MonoBehaviour {
     /// scenes destroy themselves so the process is never started twice.
     /// </summary>
     void Awake () {
+        screen_height = Screen.height;
         GetUnityWindowHandle ();
         if (exe_Awake == null) {
             if (process_flag == false) {
@@ -176,6 +180,7 @@ public class Exe_awake : MonoBehaviour {
     }
 
     void Update () {
+        screen_height = Screen.height;
         // The X key presses every enabled gaze button. With several tagged buttons enabled, each
         // click toggles again, so an even count leaves the mouse state unchanged.
         if (Input.GetKeyDown (KeyCode.X)) {
@@ -198,16 +203,20 @@ public class Exe_awake : MonoBehaviour {
             switch (s) {
                 case MOUSE_ON:
                     EyeCon_Controll.Gazemouse_is_running = true;
+                    // X_Push follows the program's reports too, so the next click sends the other command.
+                    X_Push = true;
                     Debug.Log ("Yes!");
                     break;
                 case MOUSE_OFF:
                     EyeCon_Controll.Gazemouse_is_running = false;
+                    X_Push = false;
                     Debug.Log ("No!");
                     // When the gaze mouse turns off, focus goes back to the game window.
                     SetUnityWindowHandle();
                     break;
                 case "StartUp":
                     cmdprocess.StandardInput.WriteLine ("mouse_off");
+                    X_Push = false;
                     SetUnityWindowHandle();
                     break;
             }
@@ -375,11 +384,11 @@ public class Exe_awake : MonoBehaviour {
 
         public EyeToScreen (string smoothingTimeStamp, string x, string y) {
             this.smoothingTimeStamp = smoothingTimeStamp;
-            // The fraction is dropped: "812.7" gives 812.
-            this.eyeX = (int) float.Parse (x);           //最近処理高速化のためfloat -> intに
+            // The fraction is dropped: "812.7" gives 812, whatever the machine's decimal separator.
+            this.eyeX = (int) float.Parse (x, CultureInfo.InvariantCulture);           //最近処理高速化のためfloat -> intに
             // Flips y from a top-left origin to Unity's bottom-left one. With a 1080-pixel-high
             // screen, y "100" gives 980.
-            this.eyeY = Screen.height - (int) float.Parse (y);
+            this.eyeY = screen_height - (int) float.Parse (y, CultureInfo.InvariantCulture);
         }
         public Vector2 EyeToV2 () {
             return new Vector2 (eyeX, eyeY);

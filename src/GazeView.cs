@@ -7,6 +7,7 @@ using System;
 using System.Threading;
 using System.Text;
 using HeatMap_Calc;
+using System.Globalization;
 
 
 /// <summary>
@@ -86,7 +87,7 @@ public class GazeView : MonoBehaviour
     {
         //ヒートマップ画像作成
         HeatMap_Calc.Calc_Class calc_Class = new HeatMap_Calc.Calc_Class();
-        int r_pix = (int)(Screen.height / 30f);
+        int r_pix = (int)(resolution[1] / 30f);
         Debug.Log("radius: " + r_pix.ToString());
         //盛り上がり部分の計算を行う
         calc_Class.Calc(pos_calc, resolution, datacount, 30, true, false, false, playDate, "");
@@ -366,7 +367,8 @@ public class GazeView : MonoBehaviour
 
         wr.Write(",");
 
-        wr.Write("R" + DontDestroyObject.Material_Color_R.ToString() + "G" + DontDestroyObject.Material_Color_G.ToString() + "B" + DontDestroyObject.Material_Color_B.ToString());
+        // Numbers go out with a dot on every machine, so no decimal comma splits a field.
+        wr.Write("R" + DontDestroyObject.Material_Color_R.ToString(CultureInfo.InvariantCulture) + "G" + DontDestroyObject.Material_Color_G.ToString(CultureInfo.InvariantCulture) + "B" + DontDestroyObject.Material_Color_B.ToString(CultureInfo.InvariantCulture));
 
         wr.Write(",");
 
@@ -414,14 +416,15 @@ public class GazeView : MonoBehaviour
         wr.WriteLine(resolution[0].ToString() + "," + resolution[1].ToString() + "," + datacount.ToString() + "," + DateTime.Now.ToString("yyyyMMdd HH:mm") + "," + total_distance.ToString());
         wr.WriteLine("GameTime,Gaze_X,Gaze_Y");
         //データを書き込む
-        for (int i = 0; i < countend - 1; i++)
+        // countend is the index of the last sample, so every sample is written.
+        for (int i = 0; i <= countend; i++)
         {
             // f3 keeps three decimals, so 1.23456 becomes 1.235.
-            wr.Write(GameTime[i].ToString("f3"));
+            wr.Write(GameTime[i].ToString("f3", CultureInfo.InvariantCulture));
             wr.Write(",");
-            wr.Write(Eyepos_x[i]);
+            wr.Write(Eyepos_x[i].ToString(CultureInfo.InvariantCulture));
             wr.Write(",");
-            wr.Write(Eyepos_y[i]);
+            wr.Write(Eyepos_y[i].ToString(CultureInfo.InvariantCulture));
             wr.WriteLine("");
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using System;
+using System.Globalization;
 using Object = UnityEngine.Object;
 
 public class GazeView_Asteroid : UnityEngine.MonoBehaviour
@@ -35,10 +36,11 @@ public class GazeView_Asteroid : UnityEngine.MonoBehaviour
         // the elapsed time in even steps.
         delta_Time += UnityEngine.Time.deltaTime;
         // The file is opened in append mode and closed again for every sample, so the rows stay on
-        // disk if the run ends early.
+        // disk if the run ends early. Numbers are written with a dot on every machine, so a decimal
+        // comma never splits a field.
         using (StreamWriter sw = new StreamWriter(this_DateFilePath, true))
         {
-            sw.WriteLine(string.Format("{0},{1},{2}", delta_Time, UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y));
+            sw.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", delta_Time, UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y));
         }
     }
 
@@ -64,7 +66,7 @@ public class GazeView_Asteroid : UnityEngine.MonoBehaviour
                     string[] values = line.Split(',');
 
                     // 配列valuesから、positionを取得しList追加
-                    list.Add(new UnityEngine.Vector2( float.Parse(values[1]), float.Parse(values[2])));
+                    list.Add(new UnityEngine.Vector2( float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture)));
                 }
             }
         }

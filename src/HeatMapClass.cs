@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 
 /// <summary>
@@ -45,7 +46,7 @@ public class HeatMapClass
                     string[] values = line.Split(',');
 
                     // 配列valuesから、positionを取得しList追加
-                    list.Add(new Vector2(float.Parse(values[1]), float.Parse(values[2])));
+                    list.Add(new Vector2(float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture)));
                 }
             }
         }

@@ -66,7 +66,11 @@ public class ScratchAndAsteroidTests
                 "click Option_Canvas/Asteroid_Panel/Size_L", "key 1", "frames 3" };
             commands.AddRange(CircleTheShooter(25));
             commands.AddRange(new[] { "mouse 960 540", "wait 16", "show Canvas/Defeat_txt", "show Canvas/Crash_txt", "show Canvas/Time_txt", "show Result_Canvas", "quit" });
-            string output = game.Play("", commands.ToArray());
+            // on a machine whose numbers take a decimal comma
+            System.Environment.SetEnvironmentVariable("LC_ALL", "de_DE.UTF-8");
+            string output;
+            try { output = game.Play("", commands.ToArray()); }
+            finally { System.Environment.SetEnvironmentVariable("LC_ALL", null); }
             Assert.Matches("text=\"Defeat : [1-9][0-9]*\"", Game.Shown(output, "Defeat_txt"));
             Assert.Matches("text=\"Crash : [1-9][0-9]*\"", Game.Shown(output, "Crash_txt"));
             Assert.Contains("canvas=True", Game.Shown(output, "Result_Canvas"));
@@ -75,6 +79,7 @@ public class ScratchAndAsteroidTests
             {
                 string csv = Directory.GetFiles(folder, "*_" + colour + ".csv").Single();
                 Assert.Equal("#Date", File.ReadLines(csv).First());
+                Assert.All(File.ReadLines(csv).Skip(7), row => Assert.Equal(3, row.Split(',').Length));
                 foreach (var image in new[] { ".png", "_HM.png", "_Line.png" })
                     Assert.True(File.Exists(csv.Replace(".csv", image)), csv + image);
             }

@@ -31,7 +31,9 @@ namespace UnityEngine
 
         static Engine() { Install(); }
         /// <summary>メインスレッドの SynchronizationContext をこのスレッドに置く</summary>
-        public static void Install() => SynchronizationContext.SetSynchronizationContext(new FrameContext());
+        /// <summary>フレームを回すスレッド。Screen などはここからしか読めない</summary>
+        internal static Thread MainThread;
+        public static void Install() { MainThread = Thread.CurrentThread; SynchronizationContext.SetSynchronizationContext(new FrameContext()); }
 
         sealed class FrameContext : SynchronizationContext
         {

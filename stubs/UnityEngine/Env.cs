@@ -69,8 +69,12 @@ namespace UnityEngine
     public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
-        public static int height { get; private set; } = 1080;
+        static int _width = 1920, _height = 1080;
+        public static int width { get => OnMainThread(_width, "get_width"); private set => _width = value; }
+        public static int height { get => OnMainThread(_height, "get_height"); private set => _height = value; }
+        // Unity の Screen は別のスレッドから読むと例外になる
+        static int OnMainThread(int value, string name) =>
+            Engine.MainThread == null || System.Threading.Thread.CurrentThread == Engine.MainThread ? value : throw new InvalidOperationException(name + " can only be called from the main thread.");
         public static bool fullScreen { get; set; } = true;
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
         public static void SetResolution(int w, int h, FullScreenMode mode) => SetResolution(w, h, mode != FullScreenMode.Windowed);
