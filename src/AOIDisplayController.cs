@@ -33,8 +33,8 @@ public class AOIDisplayController : MonoBehaviour
         panel.GetComponent<RectTransform>().sizeDelta = ResolutionToScreen(new Vector2(erea.Width, erea.Hight));
         panel.GetComponent<RectTransform>().anchoredPosition = ResolutionToScreen(erea.Center);
         panel.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-        // Color takes 0-1 floats, so an alpha of 100 is clamped to fully opaque by the renderer.
-        panel.GetComponent<Image>().color = new Color(color.r, color.g, color.b, 100);
+        // Color takes 0-1 floats, so the alpha of 100 out of 255 is scaled down to tint the screen.
+        panel.GetComponent<Image>().color = new Color(color.r, color.g, color.b, 100 / 255f);
         list_ImagePanel.Add(panel.GetComponent<Image>());
         Debug.Log(panel.GetComponent<Image>().color, panel);
     }

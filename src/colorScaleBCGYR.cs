@@ -3,8 +3,7 @@ using UnityEngine;
 public static class ColorScaleBCGYR
 {
     /// <summary>
-    /// Color expects 0-1 floats, so this alpha and every 255 channel below are clamped to full
-    /// strength.
+    /// This alpha and the channels below are 0-255 values; they are returned as a Color32.
     /// </summary>
     static int alpha = 50;
 
@@ -53,6 +52,6 @@ public static class ColorScaleBCGYR
             B = 0;
         }
 
-        return new Color(R, G, B, alpha);
+        return new Color32((byte)R, (byte)G, (byte)B, (byte)alpha);
     }
 }

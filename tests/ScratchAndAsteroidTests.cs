@@ -109,7 +109,7 @@ public class ScratchAndAsteroidTests
             string output = game.Play("", "frames 3", "key 1", "frames 3", "mouse 100 100", "wait 10", "mouse 1800 1000", "wait 21",
                 "show GazeUI_Canvas/FileName_txt", "show GazeUI_Canvas/GravityCenter_Marker", "key right", "show GazeUI_Canvas/FileName_txt",
                 "key right", "show GazeUI_Canvas/FileName_txt", "key right", "show GazeUI_Canvas/FileName_txt", "key left", "show GazeUI_Canvas/FileName_txt",
-                "show AOI_Canvas", "key space", "show AOI_Canvas", "quit");
+                "show AOI_Canvas", "show AOI_Canvas/AOI_Panel(Clone)", "key space", "show AOI_Canvas", "quit");
             string[] names = Game.ShownAll(output, "FileName_txt");
             Assert.EndsWith("_Red\" color=RGBA(1.000, 1.000, 1.000, 1.000) enabled=True size=(100.0, 100.0) children=", names[0].TrimEnd('\r'));
             Assert.Contains("_Green\"", names[1]);
@@ -120,6 +120,8 @@ public class ScratchAndAsteroidTests
             string[] aoi = Game.ShownAll(output, "AOI_Canvas");
             Assert.Contains("canvas=True", aoi[0]);
             Assert.Contains("AOI_Panel(Clone)", aoi[0]);
+            // the region looked at most is tinted red, not painted over
+            Assert.Contains("color=RGBA(1.000, 0.000, 0.000, 0.392)", Game.Shown(output, "AOI_Panel(Clone)"));
             Assert.Contains("canvas=False", aoi[1]);
         }
     }
