@@ -130,7 +130,7 @@ static partial class Scenes
         if (rotate == typeof(Rotate_for_AI)) Obj(name + "/Body", typeof(FaceExpression), typeof(Facial_Update));
         body.GetComponent(rotate).Set("AIM", aim).Set("Reload", Obj(name + "/Body/Safety"));
         body.GetComponent<Animation_controller>().This_Object = body;
-        Obj(name + "/Body/Hair", typeof(Yuremono.YureManager), typeof(Yuremono.YureWind));
+        Obj(name + "/Body/Hair", typeof(Yuremono.YureWind));
         // 髪の骨 1 本と、その先
         Obj(name + "/Body/Hair/Bone/Tip").transform.localPosition = new Vector3(0, -0.3f, 0);
         Get<Yuremono.YureBone>(name + "/Body/Hair/Bone").child = Obj(name + "/Body/Hair/Bone/Tip").transform;

@@ -153,6 +153,8 @@ public class Asteroid_PropatyDate : MonoBehaviour
 
     private void SceneLoaded(Scene nextScene, LoadSceneMode mode)
     {
+        // The settings scene is gone after any load, so each instance handles only the next one.
+        SceneManager.sceneLoaded -= SceneLoaded;
         // Every other scene is ignored, so the settings are applied only to the Preserve_Tower
         // game scene.
         if(nextScene.name != "Preserve_Tower")

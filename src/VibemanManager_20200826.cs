@@ -438,7 +438,7 @@ public class VibemanManager_20200826 : MonoBehaviour
                         Debug.Log("vibefoundflag" + vibeFoundFlag);
 
                         // Only a port without a device is closed. The found port stays open in
-                        // VibemanState.vibe_port.
+                        // VibemanState.vibe_port, with reads cut to 1 ms again after the β2 check.
                         if (vibeFoundFlag == 0)
                         {
                             if (port.IsOpen)
@@ -446,6 +446,10 @@ public class VibemanManager_20200826 : MonoBehaviour
                                 port.Close();
                                 port.Dispose();
                             }
+                        }
+                        else if (VibemanState.vibe_port == port)
+                        {
+                            port.ReadTimeout = 1;
                         }
                         // Counts probed ports. Probing stops at a find, so number - 1 is the found
                         // port's index. With COM1, COM3 and COM4 and the device on COM3, number
@@ -458,6 +462,9 @@ public class VibemanManager_20200826 : MonoBehaviour
 
         }).ConfigureAwait(false);
 
+        // A search cancelled while it probed its last port ends here too, so it leaves the UI and
+        // the newer search's token source alone.
+        cancelToken.ThrowIfCancellationRequested();
 
 
         // Post only queues this work on the main thread, so the finally below runs before it does.
@@ -550,7 +557,7 @@ public class VibemanManager_20200826 : MonoBehaviour
         }
         finally
         {
-            // A cancelled search throws at the await above and never gets here, so in that case
+            // A cancelled search throws before the UI step and never gets here, so in that case
             // once_run stays false.
             once_run = true;
 
@@ -575,7 +582,7 @@ public class VibemanManager_20200826 : MonoBehaviour
         Debug.Log("data" + indata);
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         if (Input.GetKeyUp(KeyCode.F))
         {
@@ -823,6 +830,11 @@ public class VibemanManager_20200826 : MonoBehaviour
         {
             Debug.Log("vibefoundflag" + vibeFoundFlag);
 
+            // A port found by the β1 check keeps 1 ms reads after the β2 check.
+            if (VibemanState.vibe_port == port)
+            {
+                port.ReadTimeout = 1;
+            }
         }
 
 

@@ -140,6 +140,10 @@ public class ScratchAndAsteroidTests
             Assert.NotEqual(time[1], time[2]);
             Assert.Contains("Scenes: Preserve_Tower, Preserve_Tower", output);
             Assert.Contains("> scene TitleScene", output);
+            // R while paused: the reloaded scene runs
+            output = game.Play("", "frames 3", "key 1", "frames 3", "key p", "key r", "frames 2", "show Canvas/Time_txt", "wait 2", "show Canvas/Time_txt", "quit");
+            time = Game.ShownAll(output, "Time_txt");
+            Assert.NotEqual(time[0], time[1]);
         }
     }
 }

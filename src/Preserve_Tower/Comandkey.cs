@@ -21,6 +21,8 @@ namespace Preserve_Tower {
             if (Input.GetKeyDown(KeyCode.T) || Input.GetKeyDown(KeyCode.Escape))
             {
                 SE_Audio.Play();
+                // timeScale outlives the scene load, so a pause from P is lifted here.
+                Time.timeScale = 1f;
 
                 UnityEngine.SceneManagement.SceneManager.LoadScene("TitleScene");
             }
@@ -28,6 +30,7 @@ namespace Preserve_Tower {
             if (Input.GetKeyDown(KeyCode.R))
             {
                 SE_Audio.Play();
+                Time.timeScale = 1f;
 
                 UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.
                   GetActiveScene().name);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 namespace Preserve_Tower {
-  public class Speed : MonoBehaviour {
+  public class Speed {
     private float value;
 
     /// <summary>

@@ -34,7 +34,7 @@ namespace Yuremono
 		/// <summary>
 		/// 計算後処理
 		/// </summary>
-		void LateUpdate () {
+		protected virtual void LateUpdate () {
 			// 全てのバネボーンを更新
 			for (int i = 0; i < springBones.Count; i++) {
 				// Runs after Update. Bones are collected depth-first, so a parent bone is updated

@@ -58,8 +58,8 @@ namespace Yuremono
 		/// </summary>
 		void Start () {
 			//ダイナミック風
-			WindForceX = 0;
 			wfx = WindForceX;//Windforceを可変するため、大元のWindForceを絶対値扱いにしてる。。WindForceはスイングする(0~WindForce)
+			WindForceX = 0;
 
 			//強風
 			WindForceY = 0;
@@ -109,7 +109,7 @@ namespace Yuremono
 		/// <summary>
 		/// 計算後処理
 		/// </summary>
-		void LateUpdate () {
+		protected override void LateUpdate () {
 			// Replaces every bone's springForce each frame. For example, noise 0.5 × 0.004 with
 			// WindForceX 2 and WindSpeed 1.7 gives x = −0.0068. X and Z are negated.
 			float noise = Mathf.PerlinNoise (Time.time*WindSpeed, 0f)*noiseStrong;
@@ -120,6 +120,8 @@ namespace Yuremono
 					noise*WindForceY,
 					noise*-WindForceZ)*WindSpeed;
 			}
+			// 風を入れた後で全ての揺れ骨を更新する
+			base.LateUpdate ();
 		}
 	}
 }
