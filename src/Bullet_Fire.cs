@@ -54,7 +54,7 @@ public class Bullet_Fire : MonoBehaviour
             foreach (ContactPoint cp in contact)
             {
                 effect_pos = cp.point;
-                Instantiate(Explosion_Effect, effect_pos, new Quaternion(0,0,0,0));
+                Instantiate(Explosion_Effect, effect_pos, Quaternion.identity);
             }
         }
     }

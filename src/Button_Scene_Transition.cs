@@ -47,6 +47,8 @@ public class Button_Scene_Transition : MonoBehaviour, IPointerEnterHandler, IPoi
         {
             //ボタンを押した処理として認識させる
             GetComponent<Button>().onClick.Invoke();
+            //一度押したら時間を戻し、毎フレーム押し続けないようにする
+            time = 0;
         }
     }
 

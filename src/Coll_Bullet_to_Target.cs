@@ -105,6 +105,8 @@ public class Coll_Bullet_to_Target : MonoBehaviour
                 }
 
                 judge_pos = false;
+                // A bullet hitting the counted target later must not start the count again.
+                coll_bullet = true;
 
             }
 

@@ -13,12 +13,12 @@ public class Create_Floor : MonoBehaviour
             // going down from y = 9.07.
             for (int i = 0; i <= 25; i++)
             {
-                Instantiate(Wall, new Vector3(i * 1.6f - 16.76f, 3.2f, 6f), new Quaternion(0, 0, 0, 0));
+                Instantiate(Wall, new Vector3(i * 1.6f - 16.76f, 3.2f, 6f), Quaternion.identity);
             }
 
             for (int i = 0; i <= 33; i++)
             {
-                Instantiate(Floor, new Vector3(0, -i * 1.51f + 9.07f, 6f), new Quaternion(0, 0, 0, 0));
+                Instantiate(Floor, new Vector3(0, -i * 1.51f + 9.07f, 6f), Quaternion.identity);
             }
         }
 

@@ -46,6 +46,8 @@ public class Crush_Mode : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
         {
             //ボタンを押した処理として認識させる
             GetComponent<Button>().onClick.Invoke();
+            //一度押したら時間を戻し、毎フレーム押し続けないようにする
+            time = 0;
         }
     }
     /// <summary>

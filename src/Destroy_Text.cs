@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class Destroy_Text : MonoBehaviour
 {
@@ -23,10 +24,11 @@ public class Destroy_Text : MonoBehaviour
     void Update()
     {
         // count_flag alternates between the two branches, so each one fires only once per change
-        // of Shot_Down_txt_Flag instead of every frame.
+        // of Shot_Down_txt_Flag instead of every frame. Only the Text is hidden, so this object
+        // stays active and its Update can show the text again.
         if(Game_Manager.Shot_Down_txt_Flag == false && false_count == count_flag)
         {
-            gameObject.SetActive(false);
+            GetComponent<Text>().enabled = false;
             count_flag++;
             true_count = count_flag;
 
@@ -35,7 +37,7 @@ public class Destroy_Text : MonoBehaviour
         // Entered only after the hide branch has run, since true_count is set there.
         if(Game_Manager.Shot_Down_txt_Flag == true && true_count == count_flag)
         {
-            gameObject.SetActive(true);
+            GetComponent<Text>().enabled = true;
             count_flag++;
             false_count = count_flag;
 

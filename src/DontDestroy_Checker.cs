@@ -17,10 +17,10 @@ public class DontDestroy_Checker : MonoBehaviour {
         // Renaming the prefab breaks this lookup, and a second controller would be spawned on
         // every load.
         if (GameObject.Find("Gazemouse_Controller(Clone)") == null) {
-            Instantiate (Gazemouse_Controller, new Vector3 (0, 0, 0), new Quaternion (0, 0, 0, 0));
+            Instantiate (Gazemouse_Controller, new Vector3 (0, 0, 0), Quaternion.identity);
         }
         if (GameObject.Find("Exe_Awaker(Clone)") == null) {
-            Instantiate (Exe_Awaker, new Vector3 (0, 0, 0), new Quaternion (0, 0, 0, 0));
+            Instantiate (Exe_Awaker, new Vector3 (0, 0, 0), Quaternion.identity);
         }
     }
     void Start () {

@@ -275,8 +275,8 @@ public class Game_Manager : MonoBehaviour {
     N_Of_Destroy_object = 0;
     highScore = SaveGame.Load<int>(key, 0);
 
-    // Gun_Type_Num picks which weapon object stays active. Case 3 deactivates all four, so that
-    // choice shows no weapon; a value outside 0 to 3 leaves every object in its scene state.
+    // Gun_Type_Num picks which weapon object stays active; a value outside 0 to 3 leaves every
+    // object in its scene state.
     switch (Gun_Type.Gun_Type_Num) {
       // lazer
       case 0:
@@ -304,7 +304,7 @@ public class Game_Manager : MonoBehaviour {
         Lazer_Gun.SetActive(false);
         Ai_Chan.SetActive(false);
         NojaOji.SetActive(false);
-        Kagamine_Ren.SetActive(false);
+        Kagamine_Ren.SetActive(true);
         break;
     }
 
@@ -801,12 +801,11 @@ public class Game_Manager : MonoBehaviour {
   /// <param name="pos"></param>
   public void Input_Bomb_Pos(Vector3 pos) {
     Debug.Log("pos: " + pos.ToString());
-    // pos_count has to be a valid index from 0 to 4 when writing. The check after it sets the
-    // index back to 0 after every call while pos_count is 6 or less, so in practice each position
-    // lands in slot 0.
+    // pos_count has to be a valid index from 0 to 4 when writing; it goes back to 0 after slot 4,
+    // so the five slots fill in turn and then the oldest is overwritten.
     Bomb_pos[pos_count] = pos;
     ++pos_count;
-    if (pos_count <= 6) {
+    if (pos_count >= 5) {
       pos_count = 0;
     }
   }
@@ -825,7 +824,8 @@ public class Game_Manager : MonoBehaviour {
   /// </summary>
   /// <returns></returns>
   private IEnumerator Delay() {
-    yield return new WaitForSeconds(0.5f);
+    // Real time, so the wait also ends while the game is paused with timeScale 0.
+    yield return new WaitForSecondsRealtime(0.5f);
     SceneManager.LoadScene("TitleScene");
     // Time.timeScale is a global setting that survives a scene load, so it is restored to 1 here.
     Time.timeScale = 1f;
@@ -836,7 +836,7 @@ public class Game_Manager : MonoBehaviour {
   /// </summary>
   /// <returns></returns>
   private IEnumerator Delay2() {
-    yield return new WaitForSeconds(0.5f);
+    yield return new WaitForSecondsRealtime(0.5f);
     SceneManager.LoadScene("MainScene");
     Time.timeScale = 1f;
   }

@@ -107,7 +107,7 @@ public class RayShot : MonoBehaviour
             //Rayが当たったオブジェクトが新規の場合にのみ爆発エフェクトを出す
             if (hit.collider.tag == "Target" && hit.collider.gameObject != oldObject)
             {
-                Instantiate(Explosion_Effect, hit.point, new Quaternion(0, 0, 0, 0)); //エフェクトを召喚する
+                Instantiate(Explosion_Effect, hit.point, Quaternion.identity); //エフェクトを召喚する
                 oldObject = hit.collider.gameObject; //新しいオブジェクト
             }
 

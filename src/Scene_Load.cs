@@ -27,9 +27,8 @@ public class Scene_Load : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
         slider.value = time;
         if(on_point_enter){ time += Time.deltaTime; }
         else if(on_point_enter == false){ time = 0f; }
-        // After firing, time stays at or above 1 while the pointer remains, so onClick can fire
-        // again every frame until the scene changes.
-        if(time >= 1){ GetComponent<Button>().onClick.Invoke(); }
+        // time goes back to 0 after firing, so onClick fires once per second of dwell, not every frame.
+        if(time >= 1){ GetComponent<Button>().onClick.Invoke(); time = 0f; }
     }
 
     public void OnPointerEnter(PointerEventData eventData)

@@ -26,8 +26,8 @@ public class ScratchModeBtn : MonoBehaviour, IPointerEnterHandler, IPointerExitH
         slider.value = time;
         if(on_point_enter){ time += Time.deltaTime; }
         else if(on_point_enter == false){ time = 0f; }
-        // Keeps firing each frame while hovered past one second, until the scene unloads.
-        if(time >= 1){ GetComponent<Button>().onClick.Invoke(); }
+        // Fires once per second of dwell: time goes back to 0 after firing.
+        if(time >= 1){ GetComponent<Button>().onClick.Invoke(); time = 0f; }
     }
 
     public void OnPointerEnter(PointerEventData eventData)

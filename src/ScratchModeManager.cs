@@ -200,17 +200,20 @@ public class ScratchModeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Half-second delay lets the key sound play before the scene changes.
+    /// Half-second delay lets the key sound play before the scene changes. It is real time, so it
+    /// also ends while paused with P, and the pause is lifted for the next scene.
     /// </summary>
     IEnumerator Delay()
     {
-        yield return new WaitForSeconds(.5f);
+        yield return new WaitForSecondsRealtime(.5f);
         SceneManager.LoadScene("TitleScene");
+        Time.timeScale = 1f;
     }
     IEnumerator Delay2()
     {
-        yield return new WaitForSeconds(.5f);
+        yield return new WaitForSecondsRealtime(.5f);
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        Time.timeScale = 1f;
     }
 
     IEnumerator GameExit_Coroutine()

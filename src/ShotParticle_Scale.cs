@@ -14,7 +14,8 @@ public class ShotParticle_Scale : MonoBehaviour
     float time;                 //時間
 
     /// <summary>
-    /// Captured once at Start, so later turns change the beam only through the parent's rotation.
+    /// Captured once at Start in the parent's space, so later turns change the beam only through the
+    /// parent's rotation, which is applied once.
     /// </summary>
     Vector3 forwad;             //向き
 
@@ -26,7 +27,7 @@ public class ShotParticle_Scale : MonoBehaviour
         width = 1.0f;           //初期幅
         length = 0.0f;          //初期長さ
         time = 0.0f;            //初期時間
-        forwad = transform.forward;     //初期前方向
+        forwad = transform.localRotation * Vector3.forward;     //初期前方向
 
         //初期座標取得
         var quaternion = transform.parent.rotation;

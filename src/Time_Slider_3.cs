@@ -60,7 +60,7 @@ public class Time_Slider_3 : MonoBehaviour
             if (slider.value == 20 || slider.value == 590)
             {
                 Down_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                Time_Change_Btn.stage_2_color_down = false;
+                Time_Change_Btn.stage_3_color_down = false;
             }
 
             up_scale = true;
@@ -75,7 +75,7 @@ public class Time_Slider_3 : MonoBehaviour
             if (slider.value == 20 || slider.value == 590)
             {
                 Up_Btn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                Time_Change_Btn.stage_2_color_up = false;
+                Time_Change_Btn.stage_3_color_up = false;
             }
 
             up_scale = false;

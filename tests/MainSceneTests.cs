@@ -30,7 +30,7 @@ public class MainSceneTests
             string output = game.Play("-screen-width 1920 -screen-height 1200", Commands("frames 3", "click Canvas/TargetBtn/Balloon_Btn", "click Canvas/Gun_Type/None_Btn",
                 "click Canvas/BulletBtn/Infinity_Btn", "key 2", "frames 3", "show Canvas/Timer", "wait 6", GazeOverPanelGrid(), "frames 5",
                 "show Canvas/Counts_txt", "show Canvas/Finish_txt", "show Canvas/Next_Btn",
-                "key n", "frames 5", "show Canvas/Counts_txt", "show Canvas/Timer", "wait 6", "show Canvas/Stage_txt",
+                "key n", "frames 5", "show Canvas/Counts_txt", "show Canvas/Destroy_Text", "show Canvas/Timer", "wait 6", "show Canvas/Stage_txt",
                 "key e", "frames 3", "show Canvas/Finish_txt", "click Canvas/Result_Btn", "wait 3", "scene",
                 "wait 7", "show Canvas/Result_txt", "show Canvas/Comment_txt", "quit"));
             Assert.Contains("text=\"40.0s\"", Game.ShownAll(output, "Timer")[0]);
@@ -40,6 +40,7 @@ public class MainSceneTests
             Assert.Matches("text=\"\\w+!\"", Game.ShownAll(output, "Finish_txt")[0]);
             Assert.Contains("active=True", Game.Shown(output, "Next_Btn"));
             Assert.Contains(" 0 / 165\"", counts[1]);
+            Assert.Matches("active=True .* enabled=True", Game.Shown(output, "Destroy_Text"));
             Assert.Contains("text=\"2/ 5\"", Game.Shown(output, "Stage_txt"));
             Assert.Contains("text=\"Finish!\"", Game.ShownAll(output, "Finish_txt")[1]);
             Assert.Contains("> scene Panel_Mode_ResultScene", output);
@@ -145,7 +146,7 @@ public class MainSceneTests
         {
             string output = game.Play("", "frames 3", "key 2", "frames 3", "click Canvas/Key_Setting_Btn", "show Key_Setting_Canvas", "key m", "cursor", "key q", "show Canvas/Key_Setting_Btn", "key d", "frames 1",
                 "show Canvas/Debug_Back", "show Canvas/Debug_txt", "key b", "show BGM", "show GazeLinkLine", "key g", "show GazeLinkLine",
-                "key c", "show Capture/Capture_Canvas/Shutter_Image", "wait 0.5", "key p", "show Explain_Image", "key p", "key e", "frames 2", "show Canvas/Finish_txt", "key t", "wait 2", "scene", "quit");
+                "key c", "show Capture/Capture_Canvas/Shutter_Image", "wait 0.5", "key p", "show Explain_Image", "key e", "frames 2", "show Canvas/Finish_txt", "key t", "wait 2", "scene", "quit");
             Assert.Contains("active=True", Game.Shown(output, "Key_Setting_Canvas"));
             Assert.Contains("> cursor visible=False", output);
             Assert.Contains("active=False", Game.Shown(output, "Key_Setting_Btn"));

@@ -42,6 +42,8 @@ public class ScratchAndAsteroidTests
             Assert.Contains("active=True", Game.Shown(output, "HeatMap_Image"));
             Assert.True(float.Parse(game.Saved("LastTotalTime")) > 5);
             Assert.Single(Directory.GetFiles(game.Path_("YOUR_RECORD"), "*_Line.png"), f => !f.EndsWith("_HM_Line.png"));
+            output = game.Play("", "frames 3", "key 0", "frames 3", "key p", "key t", "wait 1", "scene", "quit");
+            Assert.Contains("> scene TitleScene", output);
         }
     }
 

@@ -53,10 +53,11 @@ public class TitleTests
         using (var game = new Game())
         {
             string output = game.Play("", "frames 3", "click Canvas/Gun_Type/None_Btn", "frames 2",
-                "show Canvas/Gun_Type/None_Btn", "show Canvas/Gun_Type/Lazer_Gun_Btn", "quit");
+                "show Canvas/Gun_Type/None_Btn", "show Canvas/Gun_Type/Lazer_Gun_Btn", "key 2", "frames 3", "show Kagamine_Ren", "quit");
             Assert.Contains("color=RGBA(1.000, 1.000, 1.000, 1.000) enabled=True size=(85.0, 85.0)", Game.Shown(output, "None_Btn"));
             Assert.Contains("color=RGBA(0.500, 0.500, 0.500, 1.000) enabled=True size=(75.0, 75.0)", Game.Shown(output, "Lazer_Gun_Btn"));
             Assert.Equal("3", game.Saved("key_Gun_Type"));
+            Assert.Contains("active=True", Game.Shown(output, "Kagamine_Ren"));
         }
     }
 

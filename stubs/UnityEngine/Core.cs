@@ -215,6 +215,15 @@ namespace UnityEngine
         internal float waitUntil = -1; internal Coroutine waitFor; internal bool done;
     }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
+    /// <summary>timeScale によらず実時間で待つ (入れ子のコルーチンとして毎フレーム調べられる)</summary>
+    public sealed class WaitForSecondsRealtime : IEnumerator
+    {
+        readonly float until;
+        public WaitForSecondsRealtime(float s) { until = Time.unscaledTime + s; }
+        public object Current => null;
+        public bool MoveNext() => Time.unscaledTime < until;
+        public void Reset() { }
+    }
 
     public enum Space { World, Self }
 
