@@ -31,9 +31,8 @@ public class HeatMap : MonoBehaviour
         HeatMap_Image_Enabled = false;
         // 画像ファイルの読み込み
         path = "file://" + image_Path[0];
-        // Until the request is done its texture is only a placeholder, so Update waits for isDone.
+        // Until the request is done its texture is only a placeholder, so Update takes it once isDone.
         www = new WWW(path);
-        texture = www.texture;
         // The image stays hidden until Update has assigned the sprite.
         HeatMap_Image.SetActive(false);
     }
@@ -43,7 +42,8 @@ public class HeatMap : MonoBehaviour
         // flg makes this block run once, on the first Update after the file has been read.
         if (flg == 0 && www.isDone)
         {
-            Texture2D show_texture = www.texture;
+            texture = www.texture;
+            Texture2D show_texture = texture;
             // 表示する画像を変更
             HeatMap_Image.GetComponent<RectTransform>().sizeDelta = new Vector2(canvas_Width, canvas_Height);
             HeatMap_Image.SetActive(true);
