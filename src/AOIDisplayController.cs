@@ -44,8 +44,8 @@ public class AOIDisplayController : MonoBehaviour
         Vector2 parentSize = GetComponent<RectTransform>().sizeDelta;
         // Maps a pixel value to canvas units, e.g. x=960 on a 1920-wide screen with an 800-wide
         // canvas gives 400.
-        float width = resolution_point.x / (float)Screen.width * parentSize.x;
-        float height = resolution_point.y / (float)Screen.height * parentSize.y;
+        float width = resolution_point.x / Screen.width * parentSize.x;
+        float height = resolution_point.y / Screen.height * parentSize.y;
         return new Vector2(width, height);
     }
 }

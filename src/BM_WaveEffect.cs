@@ -27,7 +27,7 @@ public class BM_WaveEffect : MonoBehaviour
         Vector3[] verts = MyMesh.vertices;
         for (int i = 0; i < verts.Length; i += 2)
         {
-            float rad = (float)i / (float)verts.Length * 4 * Mathf.PI;
+            float rad = (float)i / verts.Length * 4 * Mathf.PI;
             // Lerp clamps InSize to 0..1, so OutSize 2 and InSize 0.25 give an inner radius of
             // 0.5.
             verts[i].x = Mathf.Cos(rad) * Mathf.Lerp(0, OutSize, InSize);

@@ -23,8 +23,8 @@ public class Create_MyLineMesh : MonoBehaviour
         for (int i = 0; i < SplitMesh * 4; i += 2)
         {
             // Integer division by 2 puts each left and right vertex pair on the same row z.
-            vert[i] = new Vector3(-0.5f, 0, (float)(i / 2));
-            vert[i + 1] = new Vector3(0.5f, 0, (float)(i / 2));
+            vert[i] = new Vector3(-0.5f, 0, i / 2);
+            vert[i + 1] = new Vector3(0.5f, 0, i / 2);
 
             uv[i] = new Vector2((float)(i / 2) / SplitMesh, 0);
             uv[i + 1] = new Vector2((float)(i / 2) / SplitMesh, 1);

@@ -115,7 +115,7 @@ public class Image_Load: MonoBehaviour {
         Image.GetComponent<Image>().sprite = sprite;
 
         //extension
-        if (((float)Screen.width / (float)Screen.height) < 1.5f) {
+        if (((float)Screen.width / Screen.height) < 1.5f) {
             Image.transform.localScale = new Vector3(0.73f, 0.73f, 0.73f);
         }
   }

@@ -54,7 +54,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
     void Awake()
     {
         //アスペクト比計算
-        ratio = (float)Screen.width / (float)Screen.height;
+        ratio = (float)Screen.width / Screen.height;
 
     }
 
@@ -263,7 +263,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                         // Index i gives column i % 19 and row i / 19 by integer division. For
                         // example, i = 20 gives column 1, row 1 at x = 1.6 - 14.4 = -12.8 and y =
                         // -1.51 + 8.32 = 6.81.
-                        GameObject Obj = (GameObject)Instantiate(L_Obj, new Vector3(i % 19 * 1.6f - 14.4f, i / 19 * -1.51f + 8.32f, 6), quat);
+                        GameObject Obj = Instantiate(L_Obj, new Vector3(i % 19 * 1.6f - 14.4f, i / 19 * -1.51f + 8.32f, 6), quat);
 
                         if(TargetBtn.TargetName == "Balloon")
                         {
@@ -279,7 +279,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                     //Panel_15_11
                     for (int i = 0; i <= 15 * 11 - 1; i++)
                     {
-                        GameObject Obj = (GameObject)Instantiate(L_Obj, new Vector3(i % 15 * 1.6f - 11.2f, i / 15 * -1.51f + 8.32f, 6), quat);
+                        GameObject Obj = Instantiate(L_Obj, new Vector3(i % 15 * 1.6f - 11.2f, i / 15 * -1.51f + 8.32f, 6), quat);
 
                         if (TargetBtn.TargetName == "Balloon")
                         {
@@ -333,7 +333,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                     {
                         // 29 columns at a 1.2 pitch span 33.6 units starting from -16.88, and rows
                         // step down by 1.15 from 9.17 at depth 8.
-                        GameObject Obj = (GameObject)Instantiate(M_Obj, new Vector3(i % 29 * 1.2f - 16.88f, i / 29 * -1.15f + 9.17f, 8), quat);
+                        GameObject Obj = Instantiate(M_Obj, new Vector3(i % 29 * 1.2f - 16.88f, i / 29 * -1.15f + 9.17f, 8), quat);
 
                         if (TargetBtn.TargetName == "Balloon")
                         {
@@ -349,7 +349,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                     //Panel_21_15
                     for (int i = 0; i < 21 * 15; i++)
                     {
-                        GameObject Obj = (GameObject)Instantiate(M_Obj, new Vector3(i % 21 * 1.2f - 11.9f, i / 21 * -1.15f + 9.17f, 8), quat);
+                        GameObject Obj = Instantiate(M_Obj, new Vector3(i % 21 * 1.2f - 11.9f, i / 21 * -1.15f + 9.17f, 8), quat);
 
                         if (TargetBtn.TargetName == "Balloon")
                         {
@@ -397,7 +397,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                     {
                         // Integer pitch of 1 in both axes; i % 34 - 16.49 puts the last column,
                         // 33, at 16.51.
-                        GameObject Obj = (GameObject)Instantiate(S_Obj, new Vector3(i % 34 * 1 - 16.49f, i / 34 * -1 + 9.32f, 8), quat);
+                        GameObject Obj = Instantiate(S_Obj, new Vector3(i % 34 * 1 - 16.49f, i / 34 * -1 + 9.32f, 8), quat);
 
                         if (TargetBtn.TargetName == "Balloon")
                         {
@@ -413,7 +413,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                     //Panel_27_17
                     for (int i = 0; i < 27 * 17; i++)
                     {
-                        GameObject Obj = (GameObject)Instantiate(S_Obj, new Vector3(i % 27 * 1 - 13f, i / 27 * -1 + 9.32f, 8), quat);
+                        GameObject Obj = Instantiate(S_Obj, new Vector3(i % 27 * 1 - 13f, i / 27 * -1 + 9.32f, 8), quat);
 
                         if (TargetBtn.TargetName == "Balloon")
                         {
@@ -461,7 +461,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                     {
                         // The densest grid is 60 by 33, which is 1980 instantiations in a single
                         // frame.
-                        GameObject Obj = (GameObject)Instantiate(SS_Obj, new Vector3(i % 60 * 0.57f - 16.875f, i / 60 * -0.485f + 8.9075f, 8), quat);
+                        GameObject Obj = Instantiate(SS_Obj, new Vector3(i % 60 * 0.57f - 16.875f, i / 60 * -0.485f + 8.9075f, 8), quat);
 
                         if (TargetBtn.TargetName == "Balloon")
                         {
@@ -477,7 +477,7 @@ public class Next_Panels : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
                     //Panel_47_33
                     for (int i = 0; i < 47 * 33; i++)
                     {
-                        GameObject Obj = (GameObject)Instantiate(SS_Obj, new Vector3(i % 47 * 0.57f - 13.11f, i / 47 * -0.485f + 8.9075f, 8), quat);
+                        GameObject Obj = Instantiate(SS_Obj, new Vector3(i % 47 * 0.57f - 13.11f, i / 47 * -0.485f + 8.9075f, 8), quat);
 
                         if (TargetBtn.TargetName == "Balloon")
                         {

@@ -247,12 +247,12 @@ public class ScratchModeManager : MonoBehaviour
         if(is_randommode)
         {
             // Label text is looked up per language, then the file count is appended in brackets.
-            string rb_r = Localize._localizeData["RANDOM"][Localize.Get_LangageKey(Localize.langage)] as string;
+            string rb_r = Localize._localizeData["RANDOM"][Localize.Get_LangageKey(Localize.langage)];
             text_Mode.text = rb_r + "(" + file_num.ToString() + ")";
         }
         else
         {
-            string rb_i = Localize._localizeData["INORDER"][Localize.Get_LangageKey(Localize.langage)] as string;
+            string rb_i = Localize._localizeData["INORDER"][Localize.Get_LangageKey(Localize.langage)];
             text_Mode.text = rb_i + "(" + file_num.ToString() +")";
         }
     }

@@ -98,7 +98,7 @@ public class VibemanManager_20200826 : MonoBehaviour
             {
                 // The state object is created only on this path, so a reload after a finished
                 // search does not add another.
-                GameObject newObject = (GameObject)Instantiate(vibeman_states, transform.position, transform.rotation);
+                Instantiate(vibeman_states, transform.position, transform.rotation);
 
 
                 work_dropdown_tmp.ClearOptions();
