@@ -86,7 +86,6 @@ public class Bullet_Set : MonoBehaviour
             if (!Shot_Beam)
             {
                 Recoil_Motion.Recoil_enabled = true;
-                GameObject tmpBeam;
 
                 thisAudio.Play();
                 GameObject CurBeam = Instantiate(     //弾を作ってる
@@ -96,9 +95,8 @@ public class Bullet_Set : MonoBehaviour
                 CurBeam.GetComponent<BeamWave>().col = GetComponent<BeamParam>().BeamColor;
 
 
-                tmpBeam = Shot2;
                 NowShot = Instantiate(     //弾を作ってる
-                tmpBeam, transform.position, transform.rotation);
+                Shot2, transform.position, transform.rotation);
                 need_reload = false;
                 Shot_Beam = true;
             }

@@ -146,10 +146,8 @@ public class Coll_Bullet_to_Target : MonoBehaviour
 
         if (coll.gameObject.tag == "Back_Wall")
         {
-            Vector3 v = rb.velocity;
-
             // Hitting the back wall keeps only 10% of the speed.
-            rb.velocity = (v * 0.1f);
+            rb.velocity = rb.velocity * 0.1f;
         }
 
         if (coll.gameObject.tag == "Floor" && hit_floor == false){

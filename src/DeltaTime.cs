@@ -39,8 +39,7 @@ public class DeltaTime
     {
         // Instances are immutable; a caller must keep the returned object, or the added time is
         // lost.
-        float delta = Time.deltaTime;
-        return new DeltaTime(value + delta);
+        return new DeltaTime(value + Time.deltaTime);
     }
 
     /// <summary>

@@ -23,8 +23,7 @@ public class DwellSliderButton : MonoBehaviour, IPointerEnterHandler, IPointerEx
             return;
         }
 
-        float delta = Time.deltaTime;
-        buttonDwell.Add_DeltaTime(delta);
+        buttonDwell.Add_DeltaTime(Time.deltaTime);
         // Resetting right after the click makes it repeat every 1.5 seconds while the gaze stays
         // put.
         if (buttonDwell.Is_MaxTime)

@@ -86,10 +86,8 @@ public class Exe_awake : MonoBehaviour {
         }
         
         foreach (Button button in eye_button){
-            // Copies the loop variable so each lambda keeps its own button.
-            var button1 = button;
-            button1.onClick.AddListener(() => {
-                if(button1.enabled){
+            button.onClick.AddListener(() => {
+                if(button.enabled){
                     ClickedGazeBtn();
                 }
             });

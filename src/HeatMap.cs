@@ -43,14 +43,13 @@ public class HeatMap : MonoBehaviour
         if (flg == 0 && www.isDone)
         {
             texture = www.texture;
-            Texture2D show_texture = texture;
             // 表示する画像を変更
             HeatMap_Image.GetComponent<RectTransform>().sizeDelta = new Vector2(canvas_Width, canvas_Height);
             HeatMap_Image.SetActive(true);
             Canvas.SetActive(false);
             Canvas.SetActive(true);
             // キャンバスサイズのスプライトを作成し、表示
-            Sprite Made_image = Sprite.Create(show_texture, new Rect(0, 0, canvas_Width, canvas_Height), Vector2.zero);
+            Sprite Made_image = Sprite.Create(texture, new Rect(0, 0, canvas_Width, canvas_Height), Vector2.zero);
             HeatMap_Image.GetComponent<Image>().sprite = Made_image;
             flg = 1;
         }

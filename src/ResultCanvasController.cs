@@ -8,7 +8,6 @@ public class ResultCanvasController : MonoBehaviour
     /// </summary>
     public void SetActive(bool is_active)
     {
-        var this_canvas = GetComponent<Canvas>();
-        this_canvas.enabled = is_active;
+        GetComponent<Canvas>().enabled = is_active;
     }
 }

@@ -25,9 +25,7 @@ public class TargetCrashConter : MonoBehaviour
     /// </summary>
     public void AddCount()
     {
-        var Count = crashCounter.Get_Counter;
-        Count++;
-        crashCounter = new Counter(Count, text_Counter);
+        crashCounter = new Counter(crashCounter.Get_Counter + 1, text_Counter);
     }
 
     private class Counter

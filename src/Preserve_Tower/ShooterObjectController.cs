@@ -79,7 +79,7 @@ namespace Preserve_Tower {
     void OnTriggerEnter(Collider other) {
       if(other.gameObject.tag == "Target") {
         var crashpoint = other.ClosestPointOnBounds(this.transform.position);
-        var hit_effect = GameObject.Instantiate(hitEffect_Shooter, crashpoint, Quaternion.identity);
+        GameObject.Instantiate(hitEffect_Shooter, crashpoint, Quaternion.identity);
 
         var target_crashCoutner = GameObject.FindObjectOfType<TargetCrashConter>();
         target_crashCoutner.AddCount();

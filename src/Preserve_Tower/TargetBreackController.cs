@@ -33,7 +33,7 @@ namespace Preserve_Tower {
 
     public void Burst() {
       var local_Pos = this.transform.localPosition;
-      var hit_effect = GameObject.Instantiate(hitEffect_Bullet, local_Pos, Quaternion.identity);
+      GameObject.Instantiate(hitEffect_Bullet, local_Pos, Quaternion.identity);
       // Destroy takes effect at frame end, so the counter below still runs.
       Destroy(this.gameObject);
       var shootTargetCounter = GameObject.FindObjectOfType<ShootTargetCounter>();
