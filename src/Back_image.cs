@@ -10,14 +10,14 @@ using UnityEngine.EventSystems;//PointerHandlerを使うのに必須
 public class Back_image : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
 
-    private Image this_gameobject;
+    private Image this_image;
 
     // Start is called before the first frame update
     void Start()
     {
-        this_gameobject = GetComponent<Image>();
+        this_image = GetComponent<Image>();
         //画像の透明化
-        this_gameobject.color = new Color(1, 1, 1, 0);
+        this_image.color = new Color(1, 1, 1, 0);
     }
 
     // Update is called once per frame
@@ -27,10 +27,10 @@ public class Back_image : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        this_gameobject.color = new Color(1, 1, 1, 0.3f);
+        this_image.color = new Color(1, 1, 1, 0.3f);
     }
     public void OnPointerExit(PointerEventData eventData)
     {
-        this_gameobject.color = new Color(1, 1, 1, 0);
+        this_image.color = new Color(1, 1, 1, 0);
     }
 }

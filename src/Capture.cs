@@ -52,12 +52,12 @@ public class Capture : MonoBehaviour
         // Screenshots go to YOUR_RECORD/ScreenShot beside the data folder, named by the second, so
         // two shots within one second overwrite.
         var path = Application.dataPath + "/../YOUR_RECORD/ScreenShot/";
-        var ff = DateTime.Now.ToString("yyyyMMddHHmmss");
+        var fileName = DateTime.Now.ToString("yyyyMMddHHmmss");
         if (!Directory.Exists(path))
             Directory.CreateDirectory(path);
 
         ScreenCapture.CaptureScreenshot(
-            path + ff + ".png");
+            path + fileName + ".png");
         // Wait a frame so the shutter flash is not drawn into the captured image.
         yield return null;
 

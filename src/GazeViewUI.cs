@@ -8,7 +8,7 @@ using System.IO;
 /// </summary>
 public class GazeViewUI : MonoBehaviour
 {
-    HeatMapClass this_HeartMap;
+    HeatMapClass this_HeatMap;
     int this_heatmap_number;
     bool is_Open;
 
@@ -24,7 +24,7 @@ public class GazeViewUI : MonoBehaviour
     [SerializeField]
     TextMeshProUGUI text_FileName;
 
-    public HeatMapClass[] heartMapClasses { private get; set; }
+    public HeatMapClass[] heatMapClasses { private get; set; }
 
     void Update()
     {
@@ -35,14 +35,14 @@ public class GazeViewUI : MonoBehaviour
         {
             int number = this_heatmap_number + 1;
             // Browsing stops at either end of the list rather than wrapping around.
-            if (number >= heartMapClasses.Length) return;
-            Set_HeartMap(number);
+            if (number >= heatMapClasses.Length) return;
+            Set_HeatMap(number);
         }
         else if (Input.GetKeyUp(KeyCode.LeftArrow))
         {
             int number = this_heatmap_number - 1;
             if (number < 0) return;
-            Set_HeartMap(number);
+            Set_HeatMap(number);
         }
     }
 
@@ -52,9 +52,9 @@ public class GazeViewUI : MonoBehaviour
     public void Open()
     {
         is_Open = true;
-        // Open shows the first record, so heartMapClasses must hold at least one entry before it
+        // Open shows the first record, so heatMapClasses must hold at least one entry before it
         // is called.
-        Set_HeartMap(0);
+        Set_HeatMap(0);
         hm_Canvas.GetComponent<Image>().enabled = true;
         line_Canvas.GetComponent<Image>().enabled = true;
         UICanvas.enabled = true;
@@ -64,16 +64,16 @@ public class GazeViewUI : MonoBehaviour
     /// ヒートマップを設定する
     /// </summary>
     /// <param name="number"></param>
-    private void Set_HeartMap(int number)
+    private void Set_HeatMap(int number)
     {
         this_heatmap_number = number;
-        this_HeartMap = heartMapClasses[this_heatmap_number];
-        text_FileName.text = Path.GetFileNameWithoutExtension(this_HeartMap.DateFilePath);
-        hm_Canvas.GetComponent<Image>().sprite = this_HeartMap.Get_HMSprite();
-        line_Canvas.GetComponent<Image>().sprite = this_HeartMap.Get_LineSprite();
+        this_HeatMap = heatMapClasses[this_heatmap_number];
+        text_FileName.text = Path.GetFileNameWithoutExtension(this_HeatMap.DateFilePath);
+        hm_Canvas.GetComponent<Image>().sprite = this_HeatMap.Get_HMSprite();
+        line_Canvas.GetComponent<Image>().sprite = this_HeatMap.Get_LineSprite();
         // Switching records also recomputes the centre of gravity and the AOI data for the chosen
         // file.
-        FindObjectOfType<Gravity_Center_Calculation>().Create_GravityCenter(this_HeartMap);
-        FindObjectOfType<AOI_DomainService>().SetUp(this_HeartMap.DateFilePath);
+        FindObjectOfType<Gravity_Center_Calculation>().Create_GravityCenter(this_HeatMap);
+        FindObjectOfType<AOI_DomainService>().SetUp(this_HeatMap.DateFilePath);
     }
 }

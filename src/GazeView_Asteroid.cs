@@ -112,7 +112,7 @@ public class GazeView_Asteroid : UnityEngine.MonoBehaviour
         var pointers = Get_GazePoints(this_DateFilePath);
         // The screen resolution is read again here rather than from the file header, so a resize
         // during the run changes the image size.
-        Create_HeartMap(pointers, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height), FolderName, Path.GetFileNameWithoutExtension(this_DateFilePath));
+        Create_HeatMap(pointers, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height), FolderName, Path.GetFileNameWithoutExtension(this_DateFilePath));
         this_DateFilePath = string.Empty;
         delta_Time = 0f;
     }
@@ -127,7 +127,7 @@ public class GazeView_Asteroid : UnityEngine.MonoBehaviour
         UnityEngine.ScreenCapture.CaptureScreenshot(ScreenShotImagePath);
     }
 
-    private void Create_HeartMap(UnityEngine.Vector2[] gaze_points, UnityEngine.Vector2 resolution, string folder_name, string file_name)
+    private void Create_HeatMap(UnityEngine.Vector2[] gaze_points, UnityEngine.Vector2 resolution, string folder_name, string file_name)
     {
         int PointDataN = gaze_points.Length;
 
@@ -159,7 +159,7 @@ public class GazeView_Asteroid : UnityEngine.MonoBehaviour
 
         list_HeatMap.Add(new HeatMapClass(date_file_path, hm_file_path, line_file_path));
         // The browser gets a fresh copy of the whole list after each run.
-        Object.FindObjectOfType<GazeViewUI>().heartMapClasses = list_HeatMap.ToArray();
+        Object.FindObjectOfType<GazeViewUI>().heatMapClasses = list_HeatMap.ToArray();
 
         // This needs the screenshot file to exist already; it is written one second after the
         // first run starts.

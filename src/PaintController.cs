@@ -247,9 +247,9 @@ public class PaintController : MonoBehaviour
     /// <summary>
     /// Called from GetImageFor2D.Awake before this Start runs.
     /// </summary>
-    public void GetTargetTexture(Texture2D TT, Vector3 size)
+    public void GetTargetTexture(Texture2D texture, Vector3 size)
     {
-        TargetTexture = TT;
+        TargetTexture = texture;
         PlaneSize = size;
     }
 

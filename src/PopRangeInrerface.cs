@@ -49,10 +49,10 @@ public class PopRangeInrerface : MonoBehaviour
     private void PopRange_SetUp()
     {
         // This falls back to S when nothing has been saved yet.
-        SizeType atartType = SaveGame.Load(KEY_PopRange, SizeType.S);
-        this_PopRange = new Pop_Range(SizeType_SizeValue[atartType]);
+        SizeType startType = SaveGame.Load(KEY_PopRange, SizeType.S);
+        this_PopRange = new Pop_Range(SizeType_SizeValue[startType]);
         asteroid_Propaty.Set_PopRange(this_PopRange);
-        Update_ButtonState(atartType);
+        Update_ButtonState(startType);
     }
 
     private Color On_Color { get; } = Color.white;

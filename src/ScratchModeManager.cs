@@ -247,13 +247,13 @@ public class ScratchModeManager : MonoBehaviour
         if(is_randommode)
         {
             // Label text is looked up per language, then the file count is appended in brackets.
-            string rb_r = Localize._localizeData["RANDOM"][Localize.Get_LangageKey(Localize.langage)];
-            text_Mode.text = rb_r + "(" + file_num.ToString() + ")";
+            string random_Label = Localize._localizeData["RANDOM"][Localize.Get_LangageKey(Localize.langage)];
+            text_Mode.text = random_Label + "(" + file_num.ToString() + ")";
         }
         else
         {
-            string rb_i = Localize._localizeData["INORDER"][Localize.Get_LangageKey(Localize.langage)];
-            text_Mode.text = rb_i + "(" + file_num.ToString() +")";
+            string inOrder_Label = Localize._localizeData["INORDER"][Localize.Get_LangageKey(Localize.langage)];
+            text_Mode.text = inOrder_Label + "(" + file_num.ToString() +")";
         }
     }
 

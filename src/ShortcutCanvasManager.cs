@@ -13,9 +13,9 @@ public class ShortcutCanvasManager : MonoBehaviour
    /// The Canvas component is switched on and off, not the GameObject, so this object's scripts
    /// keep running.
    /// </summary>
-   public void SetCanvasActive(bool is_canvasiopen)
+   public void SetCanvasActive(bool is_canvasopen)
     {
-        this_Canvas.enabled = is_canvasiopen;
+        this_Canvas.enabled = is_canvasopen;
     }
 
     public bool IsCanvasActive

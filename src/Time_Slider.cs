@@ -36,10 +36,10 @@ public class Time_Slider : MonoBehaviour
     }
     public void Slider_Value_Change()
     {
-        // _num is the tens count and _num2 the ones digit. For example, 347 gives 34 and 7, which
+        // For example, 347 gives 34 tens and 7 ones, which
         // rounds up to 350, while 343 rounds down to 340.
-        int _num = (int)slider.value / 10;
-        int _num2 = (int)slider.value - _num * 10;
+        int tens = (int)slider.value / 10;
+        int ones = (int)slider.value - tens * 10;
 
 
         if (Down_Btn.GetComponent<Image>().color == new Color(1, 1, 1, 0))
@@ -53,9 +53,9 @@ public class Time_Slider : MonoBehaviour
         }
 
 
-        if (_num2 / 5 == 1)
+        if (ones / 5 == 1)
         {            
-            slider.value = _num * 10 + 10;
+            slider.value = tens * 10 + 10;
             DontDestroyObject.Stage_1_Time = slider.value;
 
             if (slider.value == 20)
@@ -68,9 +68,9 @@ public class Time_Slider : MonoBehaviour
             down_scale = false;
         }
 
-        else if (_num2 / 5 == 0)
+        else if (ones / 5 == 0)
         {            
-            slider.value = _num * 10;
+            slider.value = tens * 10;
             DontDestroyObject.Stage_1_Time = slider.value;
 
             if (slider.value == 590)

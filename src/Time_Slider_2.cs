@@ -35,10 +35,10 @@ public class Time_Slider_2 : MonoBehaviour
 
     public void Slider_Value_Change()
     {
-        // _num is the tens count and _num2 the ones digit. For example, 126 gives 12 and 6, which
+        // For example, 126 gives 12 tens and 6 ones, which
         // rounds up to 130, while 124 rounds down to 120.
-        int _num = (int)slider.value / 10;
-        int _num2 = (int)slider.value - _num * 10;
+        int tens = (int)slider.value / 10;
+        int ones = (int)slider.value - tens * 10;
 
 
         if (Down_Btn.GetComponent<Image>().color == new Color(1, 1, 1, 0))
@@ -52,9 +52,9 @@ public class Time_Slider_2 : MonoBehaviour
         }
 
 
-        if (_num2 / 5 == 1)
+        if (ones / 5 == 1)
         {           
-            slider.value = _num * 10 + 10;
+            slider.value = tens * 10 + 10;
             DontDestroyObject.Stage_2_Time = slider.value;
 
             if (slider.value == 20 || slider.value == 590)
@@ -67,9 +67,9 @@ public class Time_Slider_2 : MonoBehaviour
             down_scale = false;
         }
 
-        else if (_num2 / 5 == 0)
+        else if (ones / 5 == 0)
         {            
-            slider.value = _num * 10;
+            slider.value = tens * 10;
             DontDestroyObject.Stage_2_Time = slider.value;
 
             if (slider.value == 20 || slider.value == 590)

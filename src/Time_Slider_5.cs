@@ -34,10 +34,10 @@ public class Time_Slider_5 : MonoBehaviour
 
     public void Slider_Value_Change()
     {
-        // _num is the tens count and _num2 the ones digit. For example, 208 gives 20 and 8, which
+        // For example, 208 gives 20 tens and 8 ones, which
         // rounds up to 210, while 202 rounds down to 200.
-        int _num = (int)slider.value / 10;
-        int _num2 = (int)slider.value - _num * 10;
+        int tens = (int)slider.value / 10;
+        int ones = (int)slider.value - tens * 10;
 
 
         if (Down_Btn.GetComponent<Image>().color == new Color(1, 1, 1, 0))
@@ -51,9 +51,9 @@ public class Time_Slider_5 : MonoBehaviour
         }
 
 
-        if (_num2 / 5 == 1)
+        if (ones / 5 == 1)
         {
-            slider.value = _num * 10 + 10;
+            slider.value = tens * 10 + 10;
             DontDestroyObject.Stage_5_Time = slider.value;
 
             if (slider.value == 20 || slider.value == 590)
@@ -66,9 +66,9 @@ public class Time_Slider_5 : MonoBehaviour
             down_scale = false;
         }
 
-        else if (_num2 / 5 == 0)
+        else if (ones / 5 == 0)
         {
-            slider.value = _num * 10;
+            slider.value = tens * 10;
             DontDestroyObject.Stage_5_Time = slider.value;
 
             if (slider.value == 20 || slider.value == 590)

@@ -146,7 +146,7 @@ public partial class Title_Manager : MonoBehaviour
 
         // Names and colours are matched by index; the saved colour setting is this index, so
         // reordering either array changes what existing saves mean.
-        string[] classificationMethodNames = { "Black", "Red", "Yellow", "Magenta", "Green", "Cyan", "Blue", "White" };
+        string[] colorNames = { "Black", "Red", "Yellow", "Magenta", "Green", "Cyan", "Blue", "White" };
         Color[] color = { new Color(0f, 0f, 0f), new Color( 1f, 0f, 0f), new Color(1f, 1f, 0f), new Color(1f, 0f, 1f), new Color(0f, 1f, 0f), new Color(0f, 1f, 1f), new Color(0f, 0f, 1f), new Color(1f, 1f, 1f) };
 
         EnableSlider_Management enableSlider = gazeTraceEnable_Slider.GetComponent<EnableSlider_Management>();
@@ -215,12 +215,12 @@ public partial class Title_Manager : MonoBehaviour
         });
 
         gazeTraceColor_Dropdown.ClearOptions();
-        var currentClassificationMethodOptionDataList = new List<TMPro.TMP_Dropdown.OptionData>();
-        for (var i = 0; i < classificationMethodNames.Length; i++)
+        var colorOptionList = new List<TMPro.TMP_Dropdown.OptionData>();
+        for (var i = 0; i < colorNames.Length; i++)
         {
-            currentClassificationMethodOptionDataList.Add(new TMP_Dropdown.OptionData(classificationMethodNames[i], spriteImage));
+            colorOptionList.Add(new TMP_Dropdown.OptionData(colorNames[i], spriteImage));
         }
-        gazeTraceColor_Dropdown.AddOptions(currentClassificationMethodOptionDataList);
+        gazeTraceColor_Dropdown.AddOptions(colorOptionList);
 
         gazeTraceColor_Dropdown.onValueChanged.AddListener((int value) =>
         {
