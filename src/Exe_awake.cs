@@ -26,7 +26,7 @@ public class Exe_awake : MonoBehaviour {
 
     const string MOUSE_ON = "0";
     const string MOUSE_OFF = "1";
-    string s;
+    string output_line;
 
     [SerializeField] Texture2D Cursor_image;
     [SerializeField] Texture2D CursorImage_Needle;
@@ -197,8 +197,8 @@ public class Exe_awake : MonoBehaviour {
     /// </summary>
     void OutputHandler (object sender, DataReceivedEventArgs args) {
         if (!String.IsNullOrEmpty (args.Data)) {
-            s = args.Data.Trim ();
-            switch (s) {
+            output_line = args.Data.Trim ();
+            switch (output_line) {
                 case MOUSE_ON:
                     EyeCon_Controll.Gazemouse_is_running = true;
                     // X_Push follows the program's reports too, so the next click sends the other command.
@@ -218,9 +218,9 @@ public class Exe_awake : MonoBehaviour {
                     SetUnityWindowHandle();
                     break;
             }
-            if (s.Contains ("EyeMoTMouse")) {
+            if (output_line.Contains ("EyeMoTMouse")) {
                 Debug.Log ("Write!");
-                TobiiDataSepManage(s);
+                TobiiDataSepManage(output_line);
             }
         }
     }

@@ -19,7 +19,7 @@ public class VibemanManager_20200826 : MonoBehaviour
     [SerializeField]
     private TextMeshProUGUI text_tmp;
 
-    private int StringCoumt = 0;
+    private int commaCount = 0;
     private int vibeFoundFlag = 0;
 
     private int number;
@@ -300,7 +300,7 @@ public class VibemanManager_20200826 : MonoBehaviour
                         port.ReadTimeout = 2000;
                         port.RtsEnable = true;
                         port.DtrEnable = true;
-                        StringCoumt = 0;
+                        commaCount = 0;
 
 
                         port.Open();
@@ -312,9 +312,9 @@ public class VibemanManager_20200826 : MonoBehaviour
                         {
 
                             if (port.ReadByte() == 0x2c)
-                                StringCoumt++;
+                                commaCount++;
 
-                            if (StringCoumt == 5)
+                            if (commaCount == 5)
                             {
 
                                 Debug.Log("Arduino Find");
@@ -366,7 +366,7 @@ public class VibemanManager_20200826 : MonoBehaviour
                         port.RtsEnable = true;
                         port.DtrEnable = true;
 
-                        StringCoumt = 0;
+                        commaCount = 0;
                         port.NewLine = "\n";
 
 
@@ -702,7 +702,7 @@ public class VibemanManager_20200826 : MonoBehaviour
                 port.ReadTimeout = 2000;
                 port.RtsEnable = true;
                 port.DtrEnable = true;
-                StringCoumt = 0;
+                commaCount = 0;
 
 
                 port.Open();
@@ -711,9 +711,9 @@ public class VibemanManager_20200826 : MonoBehaviour
                 {
 
                     if (port.ReadByte() == 0x2c)
-                        StringCoumt++;
+                        commaCount++;
 
-                    if (StringCoumt == 5)
+                    if (commaCount == 5)
                     {
 
                         Debug.Log("Arduino Find");
@@ -761,7 +761,7 @@ public class VibemanManager_20200826 : MonoBehaviour
             port.RtsEnable = true;
             port.DtrEnable = true;
 
-            StringCoumt = 0;
+            commaCount = 0;
             port.NewLine = "\n";
 
 
