@@ -2,11 +2,11 @@ using System.Diagnostics;
 using System.Linq;
 using Xunit;
 
-/// <summary>J13: the gaze-mouse program started by the title, through the player.</summary>
+/// <summary>The gaze-mouse program started by the title, through the player.</summary>
 public class GazeMouseTests
 {
     [Fact]
-    public void J13_GazeButtonAndXTurnTheGazeMouseOnAndOff()
+    public void GazeButtonAndXTurnTheGazeMouseOnAndOff()
     {
         using (var game = new Game())
         {

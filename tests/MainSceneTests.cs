@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>MainScene and its result scenes (J17-J25), played from the title.</summary>
+/// <summary>MainScene and its result scenes, played from the title.</summary>
 public class MainSceneTests
 {
     /// <summary>Gaze commands that visit each target of the first stage's 15x11 grid at 16:10.</summary>
@@ -23,7 +23,7 @@ public class MainSceneTests
         parts.SelectMany(p => p is string s ? new[] { s } : (IEnumerable<string>)p).ToArray();
 
     [Fact]
-    public void J17_PanelModeWithBalloonsClearsAStageGoesNextAndEndsInTheResult()
+    public void PanelModeWithBalloonsClearsAStageGoesNextAndEndsInTheResult()
     {
         using (var game = new Game())
         {
@@ -49,7 +49,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J17_TheGazedCoinFallsUnderTheGunsBeamOrTheRayAndGoes()
+    public void TheGazedCoinFallsUnderTheGunsBeamOrTheRayAndGoes()
     {
         using (var game = new Game())
         {
@@ -63,7 +63,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J18_CrushModeUsesStageFiveAndEndsInTheResultScene()
+    public void CrushModeUsesStageFiveAndEndsInTheResultScene()
     {
         using (var game = new Game())
         {
@@ -78,7 +78,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J19_LimitedBeamRunsOutAndAGazedReloadButtonRefillsIt()
+    public void LimitedBeamRunsOutAndAGazedReloadButtonRefillsIt()
     {
         using (var game = new Game())
         {
@@ -98,7 +98,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J20_ResultScreenRevealsTheScoreSavesTheHighScoreAndItsButtonsWork()
+    public void ResultScreenRevealsTheScoreSavesTheHighScoreAndItsButtonsWork()
     {
         using (var game = new Game())
         {
@@ -119,7 +119,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J21_AStageEndWritesTheGazeCsvAndHeatMapImages()
+    public void AStageEndWritesTheGazeCsvAndHeatMapImages()
     {
         using (var game = new Game())
         {
@@ -140,7 +140,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J22_KeysInPlay()
+    public void KeysInPlay()
     {
         using (var game = new Game())
         {
@@ -167,7 +167,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J23_AimFollowsTheGazeAndThePlayerTurnsToIt()
+    public void AimFollowsTheGazeAndThePlayerTurnsToIt()
     {
         using (var game = new Game())
         {
@@ -184,7 +184,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J24_BeamAndWaveSpawnAndTheWaveRemovesItself()
+    public void BeamAndWaveSpawnAndTheWaveRemovesItself()
     {
         using (var game = new Game())
         {
@@ -204,7 +204,7 @@ public class MainSceneTests
     }
 
     [Fact]
-    public void J25_HudShowsTheStageAndFadesToBlackAtTheEnd()
+    public void HudShowsTheStageAndFadesToBlackAtTheEnd()
     {
         using (var game = new Game())
         {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>2DModeScene (J26) and Preserve_Tower (J27-J29), played from the title.</summary>
+/// <summary>2DModeScene and Preserve_Tower, played from the title.</summary>
 public class ScratchAndAsteroidTests
 {
     /// <summary>Gaze rows across the whole picture.</summary>
@@ -18,7 +18,7 @@ public class ScratchAndAsteroidTests
     }
 
     [Fact]
-    public void J26_ScratchModeClearsTheCoverAndShowsAndSavesTheTimes()
+    public void ScratchModeClearsTheCoverAndShowsAndSavesTheTimes()
     {
         using (var game = new Game())
         {
@@ -60,7 +60,7 @@ public class ScratchAndAsteroidTests
     }
 
     [Fact]
-    public void J27_AsteroidDefenceCountsDefeatsAndCrashesAndRecordsEachColour()
+    public void AsteroidDefenceCountsDefeatsAndCrashesAndRecordsEachColour()
     {
         using (var game = new Game())
         {
@@ -90,7 +90,7 @@ public class ScratchAndAsteroidTests
     }
 
     [Fact]
-    public void J27_PointerAttackBurstsTargetsUnderTheGaze()
+    public void PointerAttackBurstsTargetsUnderTheGaze()
     {
         using (var game = new Game())
         {
@@ -104,7 +104,7 @@ public class ScratchAndAsteroidTests
     }
 
     [Fact]
-    public void J28_ResultBrowserStepsThroughTheColoursMaps()
+    public void ResultBrowserStepsThroughTheColoursMaps()
     {
         using (var game = new Game())
         {
@@ -129,7 +129,7 @@ public class ScratchAndAsteroidTests
     }
 
     [Fact]
-    public void J29_KeysPauseQuitAndReload()
+    public void KeysPauseQuitAndReload()
     {
         using (var game = new Game())
         {

@@ -2,11 +2,11 @@ using System.IO;
 using System.Xml.Linq;
 using Xunit;
 
-/// <summary>The title's jobs (J1-J16), played through the player's TitleScene.</summary>
+/// <summary>The title's jobs, played through the player's TitleScene.</summary>
 public class TitleTests
 {
     [Fact]
-    public void J1_FirstStartShowsDefaultSettingsAndWritesTheSettingsFile()
+    public void FirstStartShowsDefaultSettingsAndWritesTheSettingsFile()
     {
         using (var game = new Game())
         {
@@ -24,7 +24,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J2_MusicButtonStopsTheMusicAndTheChoiceHolds()
+    public void MusicButtonStopsTheMusicAndTheChoiceHolds()
     {
         using (var game = new Game())
         {
@@ -48,7 +48,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J3_PlayerChoiceIsBigBrightAndSaved()
+    public void PlayerChoiceIsBigBrightAndSaved()
     {
         using (var game = new Game())
         {
@@ -62,7 +62,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J4_BalloonTargetShowsTheCoverLineAndIsSaved()
+    public void BalloonTargetShowsTheCoverLineAndIsSaved()
     {
         using (var game = new Game())
         {
@@ -76,7 +76,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J5_BeamModeIsSaved()
+    public void BeamModeIsSaved()
     {
         using (var game = new Game())
         {
@@ -87,7 +87,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J6_ColourSlidersSaveAndColourThePreviewAndCoins()
+    public void ColourSlidersSaveAndColourThePreviewAndCoins()
     {
         using (var game = new Game())
         {
@@ -100,7 +100,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J7_StageTimeButtonsStepByTenAndPastTheEndShowInfinity()
+    public void StageTimeButtonsStepByTenAndPastTheEndShowInfinity()
     {
         using (var game = new Game())
         {
@@ -130,7 +130,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J8_BackgroundDropdownListsThePicturesAndSavesTheChoice()
+    public void BackgroundDropdownListsThePicturesAndSavesTheChoice()
     {
         using (var game = new Game())
         {
@@ -146,7 +146,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J9_GazeTraceSettingsGoToTheSettingsFileAndComeBack()
+    public void GazeTraceSettingsGoToTheSettingsFileAndComeBack()
     {
         using (var game = new Game())
         {
@@ -173,7 +173,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J10_ScratchOrderChecksAndIsSaved()
+    public void ScratchOrderChecksAndIsSaved()
     {
         using (var game = new Game())
         {
@@ -186,7 +186,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J11_TitleMenusOpenAndClose()
+    public void TitleMenusOpenAndClose()
     {
         using (var game = new Game())
         {
@@ -214,7 +214,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J12_ModeKeysAndDwellButtonsOpenTheModes()
+    public void ModeKeysAndDwellButtonsOpenTheModes()
     {
         using (var game = new Game())
         {
@@ -239,7 +239,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J14_DeviceSearchEndsInNoneOverThisMachinesPorts()
+    public void DeviceSearchEndsInNoneOverThisMachinesPorts()
     {
         using (var game = new Game())
         {
@@ -253,7 +253,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J15_AsteroidSettingsLightAndAreSaved()
+    public void AsteroidSettingsLightAndAreSaved()
     {
         using (var game = new Game())
         {
@@ -274,7 +274,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J16_CKeySavesAScreenshotAndFlashesTheShutter()
+    public void CKeySavesAScreenshotAndFlashesTheShutter()
     {
         using (var game = new Game())
         {

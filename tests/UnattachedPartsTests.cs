@@ -5,7 +5,7 @@ using UnityEngine.Video;
 using Xunit;
 
 /// <summary>
-/// The parts in no known scene (J30-J32), attached to objects as a scene would hold them, run on
+/// The parts in no known scene, attached to objects as a scene would hold them, run on
 /// the engine stand-in in this process.
 /// </summary>
 public class UnattachedPartsTests
@@ -29,7 +29,7 @@ public class UnattachedPartsTests
     static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
     [Fact]
-    public void J30_AimAndEyeTrailFollowThePointerAndRemoveTargetsTheyTouch()
+    public void AimAndEyeTrailFollowThePointerAndRemoveTargetsTheyTouch()
     {
         Camera();
         var aim = new GameObject("AIM_Point", typeof(SphereCollider), typeof(Rigidbody), typeof(AIM));
@@ -51,7 +51,7 @@ public class UnattachedPartsTests
     }
 
     [Fact]
-    public void J30_DropPanelCounterCountsFallingTargetsAndBulletsEndOnContact()
+    public void DropPanelCounterCountsFallingTargetsAndBulletsEndOnContact()
     {
         Camera();
         var counter = new GameObject("Drop_Panel", typeof(BoxCollider), typeof(Drop_Panel_Counter));
@@ -74,7 +74,7 @@ public class UnattachedPartsTests
     }
 
     [Fact]
-    public void J30_ABombHitByTheRayClearsTheTargetsWithinFive()
+    public void ABombHitByTheRayClearsTheTargetsWithinFive()
     {
         Camera();
         LayerMask.Register("Target", 8);
@@ -104,7 +104,7 @@ public class UnattachedPartsTests
     }
 
     [Fact]
-    public void J31_ACharacterTouchingASceneChangerLoadsItsScene()
+    public void ACharacterTouchingASceneChangerLoadsItsScene()
     {
         Camera();
         string loaded = null;
@@ -122,7 +122,7 @@ public class UnattachedPartsTests
     }
 
     [Fact]
-    public void J32_MoviePlaysIntoItsImageAndFire1PausesAndResumes()
+    public void MoviePlaysIntoItsImageAndFire1PausesAndResumes()
     {
         Camera();
         var movie = new GameObject("Movie", typeof(VideoPlayer), typeof(AudioSource), typeof(MoviePlayer));
@@ -140,7 +140,7 @@ public class UnattachedPartsTests
     }
 
     [Fact]
-    public void J32_TextControllerJittersEachCharacter()
+    public void TextControllerJittersEachCharacter()
     {
         Camera();
         var label = new GameObject("Label", typeof(Text));
