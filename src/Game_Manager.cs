@@ -275,8 +275,9 @@ public class Game_Manager : MonoBehaviour {
     N_Of_Destroy_object = 0;
     highScore = SaveGame.Load<int>(key, 0);
 
-    // Gun_Type_Num picks which weapon object stays active; a value outside 0 to 3 leaves every
-    // object in its scene state.
+    // Gun_Type_Num picks which weapon object stays active. Case 3 (None) deactivates all four, so
+    // that choice shows no player object and RayShot's ray shoots; a value outside 0 to 3 leaves
+    // every object in its scene state.
     switch (Gun_Type.Gun_Type_Num) {
       // lazer
       case 0:
@@ -304,7 +305,7 @@ public class Game_Manager : MonoBehaviour {
         Lazer_Gun.SetActive(false);
         Ai_Chan.SetActive(false);
         NojaOji.SetActive(false);
-        Kagamine_Ren.SetActive(true);
+        Kagamine_Ren.SetActive(false);
         break;
     }
 

@@ -95,6 +95,13 @@ public class MainSceneTests
             Assert.Contains("Reload_Effect(Clone) active=True", output);
             Assert.Contains("> error: no object Reload_Effect(Clone)", output);
         }
+        // None は RayShot のレイだけで撃つ: 弾切れとリロードの後もビームがまた減っていく
+        using (var game = new Game())
+        {
+            string output = game.Play("", "frames 3", "click Canvas/Gun_Type/None_Btn", "click Canvas/BulletBtn/Limited_Btn", "key 2", "mouse 960 540",
+                "wait 10.5", "click Canvas/Button", "wait 3.5", "show Canvas/Beam_Gauge", "quit");
+            Assert.Matches("value=[0-4][. ]", Game.Shown(output, "Beam_Gauge"));
+        }
     }
 
     [Fact]

@@ -57,7 +57,7 @@ public class TitleTests
             Assert.Contains("color=RGBA(1.000, 1.000, 1.000, 1.000) enabled=True size=(85.0, 85.0)", Game.Shown(output, "None_Btn"));
             Assert.Contains("color=RGBA(0.500, 0.500, 0.500, 1.000) enabled=True size=(75.0, 75.0)", Game.Shown(output, "Lazer_Gun_Btn"));
             Assert.Equal("3", game.Saved("key_Gun_Type"));
-            Assert.Contains("active=True", Game.Shown(output, "Kagamine_Ren"));
+            Assert.Contains("active=False", Game.Shown(output, "Kagamine_Ren"));
         }
     }
 
